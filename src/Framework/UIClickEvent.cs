@@ -1,0 +1,43 @@
+using UnityEngine;
+
+/// <summary>
+/// Sits on a clickable node and forwards its taps, double taps and drags to uiControl, which is the
+/// nearest UIController in its parents unless the view wires another.
+/// </summary>
+public class UIClickEvent : MonoBehaviour
+{
+    public UIController uiControl;
+
+    private UIController Controller()
+    {
+        if (uiControl == null)
+        {
+            uiControl = GetComponentInParent<UIController>();
+        }
+        return uiControl;
+    }
+
+    void OnClick()
+    {
+        if (Controller() != null)
+        {
+            uiControl.OnUIEvent(name, EUIEvent.OnClick);
+        }
+    }
+
+    void OnDoubleClick()
+    {
+        if (Controller() != null)
+        {
+            uiControl.OnUIEvent(name, EUIEvent.OnDoubleClick);
+        }
+    }
+
+    void OnDrag(Vector2 delta)
+    {
+        if (Controller() != null)
+        {
+            uiControl.OnUIDragEvent(name, delta, EUIEvent.OnDrag);
+        }
+    }
+}

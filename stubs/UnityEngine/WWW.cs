@@ -1,0 +1,105 @@
+// Stand-in for UnityEngine.WWW and WWWForm. A file:// URL reads the file at once (a relative path is
+// taken from the program's folder); http(s) makes a real request in the background.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+    public class WWWForm
+    {
+        readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
+
+        public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value)); }
+
+        public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
+
+        public byte[] data
+        {
+            get
+            {
+                var parts = new List<string>();
+                foreach (var f in fields) parts.Add(Uri.EscapeDataString(f.Key) + "=" + Uri.EscapeDataString(f.Value ?? ""));
+                return Encoding.UTF8.GetBytes(string.Join("&", parts));
+            }
+        }
+    }
+
+    public class WWW : IDisposable
+    {
+        static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+        volatile bool done;
+        byte[] data = new byte[0];
+        string failure;
+
+        public readonly string url;
+
+        public WWW(string url) : this(url, (byte[])null) { }
+
+        public WWW(string url, WWWForm form) : this(url, form.data) { }
+
+        public WWW(string url, byte[] postData)
+        {
+            this.url = url;
+            if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase)) ReadFile(url.Substring("file://".Length));
+            else if (url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || url.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
+                Task.Run(() => Request(postData));
+            else Finish(null, "Unsupported URL " + url);
+        }
+
+        void ReadFile(string path)
+        {
+            path = Uri.UnescapeDataString(path);
+            if (!Path.IsPathRooted(path)) path = Path.Combine(Application.dataPath, path);
+            if (File.Exists(path)) Finish(File.ReadAllBytes(path), null);
+            else Finish(null, "Couldn't open file " + path);
+        }
+
+        async Task Request(byte[] postData)
+        {
+            try
+            {
+                HttpResponseMessage response = postData == null
+                    ? await client.GetAsync(url)
+                    : await client.PostAsync(url, new ByteArrayContent(postData) { Headers = { { "Content-Type", "application/x-www-form-urlencoded" } } });
+                byte[] body = await response.Content.ReadAsByteArrayAsync();
+                Finish(body, response.IsSuccessStatusCode ? null : ((int)response.StatusCode) + " " + response.ReasonPhrase);
+            }
+            catch (Exception e)
+            {
+                Finish(null, e.Message);
+            }
+        }
+
+        void Finish(byte[] body, string error)
+        {
+            data = body ?? new byte[0];
+            failure = error;
+            done = true;
+        }
+
+        public bool isDone { get { return done; } }
+
+        public float progress { get { return done ? 1f : 0f; } }
+
+        public string error { get { return done ? failure : null; } }
+
+        public byte[] bytes { get { return data; } }
+
+        public string text { get { return Encoding.UTF8.GetString(data); } }
+
+        public AssetBundle assetBundle
+        {
+            get { return done && failure == null ? new AssetBundle(Path.GetFileNameWithoutExtension(new Uri(url, UriKind.RelativeOrAbsolute).IsAbsoluteUri ? new Uri(url).AbsolutePath : url), data) : null; }
+        }
+
+        public Texture2D texture { get { return new Texture2D { name = url }; } }
+
+        public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
+
+        public void Dispose() { }
+    }
+}
