@@ -1,5 +1,4 @@
 using UnityEngine;
-using Helper;
 using System;
 public partial class NetManager : UnitySingleton<NetManager>, IManager
 {

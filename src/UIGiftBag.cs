@@ -1,5 +1,4 @@
 using UnityEngine;
-using Helper;
 
 public class UIGiftBag : UIWindow
 {

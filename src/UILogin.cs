@@ -257,7 +257,7 @@ public class UILogin : UIWindow
                 }
                 if (lastLoginSDK)
                 {
-                    SDKManager.Instance.LoginDK(inputID.text, inputKey.text);
+                    SDKManager.Instance.LoginDK(inputID.text, inputKey.text, false);
                 }
                 else
                 {

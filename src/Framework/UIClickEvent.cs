@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Sits on a clickable node and forwards its taps, double taps and drags to uiControl, which is the
+/// Sits on a clickable node and forwards its taps, double taps, drags and popup selections to uiControl, which is the
 /// nearest UIController in its parents unless the view wires another.
 /// </summary>
 public class UIClickEvent : MonoBehaviour
@@ -30,6 +30,17 @@ public class UIClickEvent : MonoBehaviour
         if (Controller() != null)
         {
             uiControl.OnUIEvent(name, EUIEvent.OnDoubleClick);
+        }
+    }
+
+    /// <summary>
+    /// A UIPopupList on this node reports its new selection here (NGUI's default functionName).
+    /// </summary>
+    void OnSelectionChange(string item)
+    {
+        if (Controller() != null)
+        {
+            uiControl.OnUIEvent(item, EUIEvent.OnPopSelect);
         }
     }
 

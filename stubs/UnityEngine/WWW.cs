@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.WWW and WWWForm. A file:// URL reads the file at once (a relative path is
 // taken from the program's folder); http(s) makes a real request in the background.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
@@ -12,6 +13,8 @@ namespace UnityEngine
     public class WWWForm
     {
         readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
+
+        public Hashtable headers { get; } = new Hashtable { { "Content-Type", "application/x-www-form-urlencoded" } };
 
         public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value)); }
 
@@ -39,14 +42,16 @@ namespace UnityEngine
 
         public WWW(string url) : this(url, (byte[])null) { }
 
-        public WWW(string url, WWWForm form) : this(url, form.data) { }
+        public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
 
-        public WWW(string url, byte[] postData)
+        public WWW(string url, byte[] postData) : this(url, postData, null) { }
+
+        public WWW(string url, byte[] postData, Hashtable headers)
         {
             this.url = url;
             if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase)) ReadFile(url.Substring("file://".Length));
             else if (url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || url.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
-                Task.Run(() => Request(postData));
+                Task.Run(() => Request(postData, headers));
             else Finish(null, "Unsupported URL " + url);
         }
 
@@ -58,13 +63,17 @@ namespace UnityEngine
             else Finish(null, "Couldn't open file " + path);
         }
 
-        async Task Request(byte[] postData)
+        async Task Request(byte[] postData, Hashtable headers)
         {
             try
             {
-                HttpResponseMessage response = postData == null
-                    ? await client.GetAsync(url)
-                    : await client.PostAsync(url, new ByteArrayContent(postData) { Headers = { { "Content-Type", "application/x-www-form-urlencoded" } } });
+                var request = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, url);
+                if (postData != null) request.Content = new ByteArrayContent(postData);
+                if (headers != null)
+                    foreach (DictionaryEntry h in headers)
+                        if (!request.Headers.TryAddWithoutValidation((string)h.Key, (string)h.Value) && request.Content != null)
+                            request.Content.Headers.TryAddWithoutValidation((string)h.Key, (string)h.Value);
+                HttpResponseMessage response = await client.SendAsync(request);
                 byte[] body = await response.Content.ReadAsByteArrayAsync();
                 Finish(body, response.IsSuccessStatusCode ? null : ((int)response.StatusCode) + " " + response.ReasonPhrase);
             }

@@ -150,12 +150,14 @@ namespace UnityEngine
             if (obj is GameObject go)
             {
                 foreach (Transform child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
-                foreach (Component c in go.components.ToArray()) DestroyNow(c);
+                foreach (Component c in go.components.ToArray())
+                    if (!(c is Transform)) DestroyNow(c);
                 Transform t = go.transform;
                 if (t.parentValue != null) t.parentValue.children.Remove(t);
                 else roots.Remove(go);
                 go.activeState = false;
                 go.destroyed = true;
+                t.destroyed = true;
             }
             else if (obj is Component c)
             {

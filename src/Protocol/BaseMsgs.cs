@@ -1,0 +1,33 @@
+using ProtoBuf;
+
+/// <summary>
+/// Base family (CMDLocalClientParam.no): screen effects (NetManager.OnBlackScreen, OnPlayAEffect).
+/// </summary>
+public enum BaseMsg
+{
+    MSGS2C_WINDOWSEFFECT = 1,
+    MSGS2C_PLAYAEFFECT,
+}
+
+/// <summary>
+/// nTime in milliseconds.
+/// </summary>
+[ProtoContract]
+[Cmd(CMDType.LocalClient, (int)CMDLocalClientParam.no)]
+public class MSGS2C_WINDOWSEFFECT
+{
+    [ProtoMember(1)] public byte msgtype = (byte)BaseMsg.MSGS2C_WINDOWSEFFECT;
+    [ProtoMember(2)] public int nTime;
+    [ProtoMember(3)] public int nType;
+}
+
+/// <summary>
+/// nAEid is an AEffect.
+/// </summary>
+[ProtoContract]
+[Cmd(CMDType.LocalClient, (int)CMDLocalClientParam.no)]
+public class MSGS2C_PLAYAEFFECT
+{
+    [ProtoMember(1)] public byte msgtype = (byte)BaseMsg.MSGS2C_PLAYAEFFECT;
+    [ProtoMember(2)] public int nAEid;
+}

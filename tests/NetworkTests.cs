@@ -1,0 +1,126 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using Network;
+using Protocol;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The transport: frames between the game's NetConnection and the server stand-in, on ports of
+/// the tests' own.
+/// </summary>
+public class NetworkTests : IDisposable
+{
+    const int LoginPort = 17310;
+    const int GamePort = 17311;
+
+    private readonly GameServer server;
+    private readonly NetConnection net = new NetConnection();
+
+    public NetworkTests()
+    {
+        EngineHost.ClearWorld();
+        EngineHost.SetPersistentDataPath(Directory.CreateTempSubdirectory("net").FullName);
+        server = GameServer.Start(LoginPort, GamePort);
+        Assert.True(net.Connect("127.0.0.1", GamePort));
+    }
+
+    public void Dispose()
+    {
+        net.Quit();
+        server.Stop();
+    }
+
+    static void WaitFor(Func<bool> done)
+    {
+        for (int i = 0; i < 200; i++)
+        {
+            if (done())
+                return;
+            Thread.Sleep(10);
+        }
+        Assert.Fail("timed out");
+    }
+
+    [Fact]
+    public void SendAndSendNoCRC_ReachTheServerAsTheirCmdInfo()
+    {
+        LoginSelectUserCmd select = new LoginSelectUserCmd();
+        select.charNo = 42;
+        byte[] payload = MySerializer.Serialize(select);
+        net.Send(payload);
+        stLabelDeleteCharSelectUserCmd delete = new stLabelDeleteCharSelectUserCmd();
+        delete.charid = 7;
+        net.SendNoCRC(MySerializer.Serialize(delete));
+
+        WaitFor(() => server.GameReceived().Length == 2);
+        CmdInfo first = server.GameReceived()[0];
+        Assert.Equal((int)CMDType.Login, first.Cmd);
+        Assert.Equal(payload[2] | payload[3] << 8, first.Param);
+        Assert.Equal(42u, MySerializer.Deserialize<LoginSelectUserCmd>(first.body).charNo);
+        Assert.Equal(7u, MySerializer.Deserialize<stLabelDeleteCharSelectUserCmd>(server.GameReceived()[1].body).charid);
+    }
+
+    [Fact]
+    public void PushedMessage_IsReceivedAndParsed()
+    {
+        MSGS2C_COPYROOM_INFO info = new MSGS2C_COPYROOM_INFO();
+        info.endtime = 1000;
+        WaitFor(() => server.Push(info));
+
+        CmdInfo cmd = null;
+        WaitFor(() => net.TryReceive(out cmd));
+        Assert.Equal((int)CMDType.LocalClient, cmd.Cmd);
+        Assert.Equal((int)CMDLocalClientParam.nsrecopyroom, cmd.Param);
+        Assert.Equal(1000L, MySerializer.Deserialize<MSGS2C_COPYROOM_INFO>(cmd.body).endtime);
+    }
+
+    [Fact]
+    public void FrameWithBadCRC_IsDropped()
+    {
+        TcpListener raw = new TcpListener(IPAddress.Loopback, GamePort + 10);
+        raw.Start();
+        Assert.True(net.Connect("127.0.0.1", GamePort + 10));
+        using (TcpClient peer = raw.AcceptTcpClient())
+        {
+            byte[] bad = Frame(MySerializer.Serialize(new MSGS2C_COPYROOM_INFO()));
+            bad[bad.Length - 1] ^= 0xFF;
+            peer.GetStream().Write(bad, 0, bad.Length);
+            MSGS2C_COPYROOM_INFO good = new MSGS2C_COPYROOM_INFO();
+            good.endtime = 5;
+            NetConnection.WriteFrame(peer.GetStream(), MySerializer.Serialize(good), true);
+
+            CmdInfo cmd = null;
+            WaitFor(() => net.TryReceive(out cmd));
+            Assert.Equal(5L, MySerializer.Deserialize<MSGS2C_COPYROOM_INFO>(cmd.body).endtime);
+            Assert.False(net.TryReceive(out cmd));
+        }
+        raw.Stop();
+    }
+
+    [Fact]
+    public void Quit_ClosesTheConnection_AndLaterSendsGoNowhere()
+    {
+        WaitFor(() => server.Push(new MSGS2C_COPYROOM_INFO()));
+        net.Quit();
+
+        // The server sees the client gone: nothing is left to push to.
+        WaitFor(() => !server.Push(new MSGS2C_COPYROOM_INFO()));
+        net.Send(MySerializer.Serialize(new stLabelDeleteCharSelectUserCmd()));
+        net.SendNoCRC(MySerializer.Serialize(new stLabelDeleteCharSelectUserCmd()));
+        CmdInfo cmd;
+        Assert.False(net.TryReceive(out cmd));
+        Thread.Sleep(50);
+        Assert.Empty(server.GameReceived());
+    }
+
+    static byte[] Frame(byte[] payload)
+    {
+        MemoryStream s = new MemoryStream();
+        NetConnection.WriteFrame(s, payload, true);
+        return s.ToArray();
+    }
+}
