@@ -48,20 +48,20 @@ public class NetworkTests : IDisposable
     [Fact]
     public void SendAndSendNoCRC_ReachTheServerAsTheirCmdInfo()
     {
-        LoginSelectUserCmd select = new LoginSelectUserCmd();
-        select.charNo = 42;
-        byte[] payload = MySerializer.Serialize(select);
+        MSGC2S_CHECKCARD card = new MSGC2S_CHECKCARD();
+        card.szCard = "ABC";
+        byte[] payload = MySerializer.Serialize(card);
         net.Send(payload);
-        stLabelDeleteCharSelectUserCmd delete = new stLabelDeleteCharSelectUserCmd();
-        delete.charid = 7;
-        net.SendNoCRC(MySerializer.Serialize(delete));
+        MSGC2S_CDKEYACHIEVEMENT key = new MSGC2S_CDKEYACHIEVEMENT();
+        key.szCDKey = "XYZ";
+        net.SendNoCRC(MySerializer.Serialize(key));
 
         WaitFor(() => server.GameReceived().Length == 2);
         CmdInfo first = server.GameReceived()[0];
-        Assert.Equal((int)CMDType.Login, first.Cmd);
-        Assert.Equal(payload[2] | payload[3] << 8, first.Param);
-        Assert.Equal(42u, MySerializer.Deserialize<LoginSelectUserCmd>(first.body).charNo);
-        Assert.Equal(7u, MySerializer.Deserialize<stLabelDeleteCharSelectUserCmd>(server.GameReceived()[1].body).charid);
+        Assert.Equal((int)CMDType.LocalClient, first.Cmd);
+        Assert.Equal((int)CMDLocalClientParam.nsmisc, first.Param);
+        Assert.Equal("ABC", MySerializer.Deserialize<MSGC2S_CHECKCARD>(first.body).szCard);
+        Assert.Equal("XYZ", MySerializer.Deserialize<MSGC2S_CDKEYACHIEVEMENT>(server.GameReceived()[1].body).szCDKey);
     }
 
     [Fact]

@@ -214,4 +214,49 @@ public class Helper
     {
         return "Camp_" + camp;
     }
+
+    /// <summary>
+    /// The server's clock (GameApp.ServerTime, ms since 1970) as a UTC time.
+    /// </summary>
+    public static DateTime GetServerUTCTime()
+    {
+        return DateTimeOffset.FromUnixTimeMilliseconds((long)UnitySingleton<GameApp>.Instance.ServerTime).UtcDateTime;
+    }
+
+    /// <summary>
+    /// An activity's state at server time: ACTIVITIESSTATUS_2 while a start of it plus LastTime
+    /// seconds covers now, else ACTIVITIESSTATUS_1. type 1 keeps each start to its weekday
+    /// (TimeInfo.Week); any other type repeats the start times every day.
+    /// </summary>
+    public int BInTime(ActiveInfo act, int type)
+    {
+        DateTime now = GetServerUTCTime();
+        foreach (TimeInfo t in act.time.timeinfo)
+        {
+            int daysAgo = type == 1 ? ((int)now.DayOfWeek - t.Week + 7) % 7 : 0;
+            DateTime start = now.Date.AddDays(-daysAgo).AddHours(t.Hour).AddMinutes(t.Min);
+            if (now >= start && now < start.AddSeconds(act.LastTime))
+            {
+                return (int)ACTIVITIESSTATUS.ACTIVITIESSTATUS_2;
+            }
+        }
+        return (int)ACTIVITIESSTATUS.ACTIVITIESSTATUS_1;
+    }
+
+    /// <summary>
+    /// The mark after a quest's target text: nothing while it runs, a green "done" or a red
+    /// "failed".
+    /// </summary>
+    public string GetQuestStateStr(EQuestState state)
+    {
+        switch (state)
+        {
+            case EQuestState.QUESTSTATE_DONE:
+                return SetColor("(" + UnitySingleton<DataManager>.Instance.GetString(180001) + ")", "00ff00");
+            case EQuestState.QUESTSTATE_FAILED:
+                return SetColor("(" + UnitySingleton<DataManager>.Instance.GetString(180002) + ")", "ff0000");
+            default:
+                return string.Empty;
+        }
+    }
 }

@@ -10,6 +10,16 @@ public enum BaseMsg
 }
 
 /// <summary>
+/// The family header: any member's body read as this gives its msgtype.
+/// </summary>
+[ProtoContract]
+[Cmd(CMDType.LocalClient, (int)CMDLocalClientParam.no)]
+public class MSGS2C_BASE
+{
+    [ProtoMember(1)] public byte msgtype;
+}
+
+/// <summary>
 /// nTime in milliseconds.
 /// </summary>
 [ProtoContract]

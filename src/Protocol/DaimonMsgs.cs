@@ -39,13 +39,17 @@ public class MSGS2C_DAIMON_ADD
 }
 
 /// <summary>
-/// Handed whole to Player.ChangeDaimonProp.
+/// Handed whole to Player.ChangeDaimonProp: the new values of companion id.
 /// </summary>
 [ProtoContract]
 [Cmd(CMDType.LocalClient, (int)CMDLocalClientParam.nsdaimon)]
 public class MSGS2C_DAIMON_MOD
 {
     [ProtoMember(1)] public byte msgtype = (byte)DaimonMsg.MSGS2C_DAIMON_MOD;
+    [ProtoMember(2)] public uint id;
+    [ProtoMember(3)] public uint curexp;
+    [ProtoMember(4)] public byte level;
+    [ProtoMember(5)] public byte procState;
 }
 
 [ProtoContract]
@@ -74,11 +78,20 @@ public class MSGS2C_DAIMON_UPDATESPACENUM
 }
 
 /// <summary>
-/// Handed whole to Player.UpDaimonPos.
+/// Handed whole to Player.UpDaimonPos: the new position of each listed companion.
 /// </summary>
 [ProtoContract]
 [Cmd(CMDType.LocalClient, (int)CMDLocalClientParam.nsdaimon)]
 public class MSGS2C_DAIMON_EQUIPUPDATELIST
 {
     [ProtoMember(1)] public byte msgtype = (byte)DaimonMsg.MSGS2C_DAIMON_EQUIPUPDATELIST;
+    [ProtoMember(2)] public int num;
+    [ProtoMember(3)] public DaimonPos[] data;
+
+    [ProtoContract]
+    public class DaimonPos
+    {
+        [ProtoMember(1)] public uint id;
+        [ProtoMember(2)] public byte pos;
+    }
 }

@@ -2,14 +2,14 @@ using ProtoBuf;
 
 /// <summary>
 /// Event log family (CMDLocalClientParam.nseventlog, NetManager.OnEventLog), with the feedback form
-/// (UIFeedBack).
+/// (UIFeedBack); its answer, EventLogSuggestResult, comes in the setting family (SettingMsgs.cs),
+/// which reaches UISystemSetting.
 /// </summary>
 public enum EventLogMsg
 {
     list = 1,
     add,
     suggest,
-    suggestresult,
 }
 
 /// <summary>
@@ -52,17 +52,6 @@ public class EventLogSuggest
     [ProtoMember(2)] public uint uid;
     [ProtoMember(3)] public int num;
     [ProtoMember(4)] public string[] data;
-}
-
-/// <summary>
-/// result 0: the feedback was taken.
-/// </summary>
-[ProtoContract]
-[Cmd(CMDType.LocalClient, (int)CMDLocalClientParam.nseventlog)]
-public class EventLogSuggestResult
-{
-    [ProtoMember(1)] public byte msgtype = (byte)EventLogMsg.suggestresult;
-    [ProtoMember(2)] public int result;
 }
 
 [ProtoContract]

@@ -9,6 +9,21 @@ public enum LevelArenaMsg
     MSGS2C_RETURNLARENALIST,
     MSGS2C_LEVELARENA_PLAYER_LIST,
     MSGS2C_LEVELARENA_GET_REWARD,
+    MSGS2C_LEVELARENA_BUYCOUNT,
+    MSGS2C_LEVELARENA_CLEARTIME,
+    MSGC2S_LEVELARENA_CHALLENGE,
+    MSGC2S_LEVELARENA_BUYCOUNT,
+    MSGC2S_LEVELARENA_CLEARTIME,
+}
+
+/// <summary>
+/// The family header: any member's body read as this gives its msgtype.
+/// </summary>
+[ProtoContract]
+[Cmd(CMDType.LocalClient, (int)CMDLocalClientParam.ns_aeenalevel)]
+public class MSGS2C_LEVELARENA
+{
+    [ProtoMember(1)] public byte msgtype;
 }
 
 [ProtoContract]
@@ -76,4 +91,57 @@ public class MSGS2C_LEVELARENA_GET_REWARD
     [ProtoMember(2)] public uint nGetWeiwang;
     [ProtoMember(3)] public uint nGetGold;
     [ProtoMember(4)] public uint nNextGetRewardTime;
+}
+
+/// <summary>
+/// nBuyCount: the fights bought today (UICenter.ChangeCount).
+/// </summary>
+[ProtoContract]
+[Cmd(CMDType.LocalClient, (int)CMDLocalClientParam.ns_aeenalevel)]
+public class MSGS2C_LEVELARENA_BUYCOUNT
+{
+    [ProtoMember(1)] public byte msgtype = (byte)LevelArenaMsg.MSGS2C_LEVELARENA_BUYCOUNT;
+    [ProtoMember(2)] public int nBuyCount;
+}
+
+/// <summary>
+/// The fight cooldown was cleared (UICenter.ClearNextTime).
+/// </summary>
+[ProtoContract]
+[Cmd(CMDType.LocalClient, (int)CMDLocalClientParam.ns_aeenalevel)]
+public class MSGS2C_LEVELARENA_CLEARTIME
+{
+    [ProtoMember(1)] public byte msgtype = (byte)LevelArenaMsg.MSGS2C_LEVELARENA_CLEARTIME;
+}
+
+/// <summary>
+/// Challenges the opponent nPlayerID at rank nRank (UIArean).
+/// </summary>
+[ProtoContract]
+[Cmd(CMDType.LocalClient, (int)CMDLocalClientParam.ns_aeenalevel)]
+public class MSGC2S_LEVELARENA_CHALLENGE
+{
+    [ProtoMember(1)] public byte msgtype = (byte)LevelArenaMsg.MSGC2S_LEVELARENA_CHALLENGE;
+    [ProtoMember(2)] public uint nPlayerID;
+    [ProtoMember(3)] public uint nRank;
+}
+
+/// <summary>
+/// Buys one more fight for today (UIArean); answered by MSGS2C_LEVELARENA_BUYCOUNT.
+/// </summary>
+[ProtoContract]
+[Cmd(CMDType.LocalClient, (int)CMDLocalClientParam.ns_aeenalevel)]
+public class MSGC2S_LEVELARENA_BUYCOUNT
+{
+    [ProtoMember(1)] public byte msgtype = (byte)LevelArenaMsg.MSGC2S_LEVELARENA_BUYCOUNT;
+}
+
+/// <summary>
+/// Pays to clear the fight cooldown (UIArean); answered by MSGS2C_LEVELARENA_CLEARTIME.
+/// </summary>
+[ProtoContract]
+[Cmd(CMDType.LocalClient, (int)CMDLocalClientParam.ns_aeenalevel)]
+public class MSGC2S_LEVELARENA_CLEARTIME
+{
+    [ProtoMember(1)] public byte msgtype = (byte)LevelArenaMsg.MSGC2S_LEVELARENA_CLEARTIME;
 }

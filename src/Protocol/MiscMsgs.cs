@@ -131,6 +131,17 @@ public class MSGS2C_MISC_FASHION
     [ProtoMember(4)] public byte[] data;
 }
 
+/// <summary>
+/// The account's payment is locked; nTipID is the string id of the notice shown.
+/// </summary>
+[ProtoContract]
+[Cmd(CMDType.LocalClient, (int)CMDLocalClientParam.nsmisc)]
+public class MSGS2C_MISC_LOCKED
+{
+    [ProtoMember(1)] public byte msgtype = (byte)MiscMsg.MSGS2C_MISC_LOCKED;
+    [ProtoMember(2)] public int nTipID;
+}
+
 [ProtoContract]
 [Cmd(CMDType.LocalClient, (int)CMDLocalClientParam.nsmisc)]
 public class MSGS2C_MISCSIGNDAYUPDATE

@@ -7,6 +7,7 @@ using ProtoBuf;
 public enum PackageMsg
 {
     MSGS2C_REMOVEGOOD = 5,
+    MSGS2C_TEMPLESTORAGE_OPEN = 14,
     MSGS2C_CLEARUPPACKET = 122,
     MSGC2S_CLEARUPPACKET = 123,
     MSGC2S_LOTTERYPACK_GETALL,
@@ -24,6 +25,16 @@ public enum PackageMsg
 public class MSGS2C_BACKPACK
 {
     [ProtoMember(1)] public byte msgtype;
+}
+
+/// <summary>
+/// Opens the temple storage (UITempleStorage).
+/// </summary>
+[ProtoContract]
+[Cmd(CMDType.LocalClient, (int)CMDLocalClientParam.ns_package)]
+public class MSGS2C_TEMPLESTORAGE_OPEN
+{
+    [ProtoMember(1)] public byte msgtype = (byte)PackageMsg.MSGS2C_TEMPLESTORAGE_OPEN;
 }
 
 /// <summary>

@@ -10,6 +10,16 @@ public enum SocialInfoMsg
 }
 
 /// <summary>
+/// The family header: any member's body read as this gives its msgtype.
+/// </summary>
+[ProtoContract]
+[Cmd(CMDType.LocalClient, (int)CMDLocalClientParam.nssocialinfo)]
+public class MSGS2C_SOCIALINFO
+{
+    [ProtoMember(1)] public byte msgtype;
+}
+
+/// <summary>
 /// spGender 1 male, 2 female.
 /// </summary>
 [ProtoContract]

@@ -56,6 +56,46 @@ public class MSGS2C_USEROFFLINE
 }
 
 /// <summary>
+/// A member joined the team on an invitation.
+/// </summary>
+[ProtoContract]
+[Cmd(CMDType.LocalClient, (int)CMDLocalClientParam.nsteam)]
+public class MSGS2C_INVITJOINTEAM
+{
+    [ProtoMember(1)] public byte byType = (byte)TeamMsg.msg_eInvitJoinTeam;
+    [ProtoMember(2)] public TeamMemberInfo data;
+}
+
+/// <summary>
+/// The whole team: its leader and members.
+/// </summary>
+[ProtoContract]
+[Cmd(CMDType.LocalClient, (int)CMDLocalClientParam.nsteam)]
+public class MSGS2C_TEAMLIST
+{
+    [ProtoMember(1)] public byte byType = (byte)TeamMsg.msg_sTeamList;
+    [ProtoMember(2)] public uint dwLeaderID;
+    [ProtoMember(3)] public int num;
+    [ProtoMember(4)] public TeamMemberInfo[] data = new TeamMemberInfo[0];
+}
+
+[ProtoContract]
+[Cmd(CMDType.LocalClient, (int)CMDLocalClientParam.nsteam)]
+public class MSGS2C_UPDATEMEMBERINFO
+{
+    [ProtoMember(1)] public byte byType = (byte)TeamMsg.msg_sUpdateMemberInfo;
+    [ProtoMember(2)] public TeamMemberInfo data;
+}
+
+[ProtoContract]
+[Cmd(CMDType.LocalClient, (int)CMDLocalClientParam.nsteam)]
+public class MSGS2C_NEWTEAMLEADER
+{
+    [ProtoMember(1)] public byte byType = (byte)TeamMsg.msg_sNewTeamLeader;
+    [ProtoMember(2)] public uint id;
+}
+
+/// <summary>
 /// A request to join the team; DataManager.teamquest keeps it.
 /// </summary>
 [ProtoContract]

@@ -1,7 +1,8 @@
 // Stand-in for the game's login server and game server: two TCP listeners on 127.0.0.1 speaking the
 // game's frame format (Network.NetConnection) with messages built from the game's own classes and
-// MySerializer. It records every frame a client sends and pushes messages on request (the Player's
-// `server` command, or a test). No game logic.
+// MySerializer. It records every frame a client sends, answers the login handshake from an in-memory
+// account and role table (itself is the one game server in the server list), and pushes messages on
+// request (the Player's `server` command, or a test). No game logic.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -11,6 +12,7 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using Network;
+using Protocol;
 using UnityEngine;
 
 public class GameServer
@@ -21,6 +23,27 @@ public class GameServer
     private readonly TcpListener[] listeners = new TcpListener[2];
     private readonly TcpClient[] clients = new TcpClient[2];
     private readonly List<CmdInfo>[] frames = { new List<CmdInfo>(), new List<CmdInfo>() };
+
+    // The map a role enters the game in (the main city of Resources/MapInfo.xml).
+    public const uint StartMapID = 101;
+    const int ZoneID = 1;
+
+    /// <summary>
+    /// A login server account: its password, session id and its roles on the game server.
+    /// </summary>
+    class Account
+    {
+        public string password;
+        public uint accid;
+        public List<CharInfo> chars = new List<CharInfo>();
+    }
+
+    // Guards the tables and counters.
+    private readonly Dictionary<string, Account> accounts = new Dictionary<string, Account>();
+    private readonly Dictionary<uint, Account> sessions = new Dictionary<uint, Account>();
+    private uint lastAccID = 0;
+    private uint lastCharID = 1000;
+    private int gamePort;
 
     /// <summary>
     /// Listens at the ports of the game config (LoginServer.Port, GameServer.Port).
@@ -35,6 +58,7 @@ public class GameServer
     public static GameServer Start(int loginPort, int gamePort)
     {
         GameServer server = new GameServer();
+        server.gamePort = gamePort;
         server.Listen(Login, loginPort);
         server.Listen(Game, gamePort);
         return server;
@@ -125,6 +149,8 @@ public class GameServer
     void ReadLoop(int side, TcpClient tcp)
     {
         byte[] payload;
+        // The account a game client logged in with (LoginGameUserCmd).
+        Account session = null;
         try
         {
             while (NetConnection.ReadFrame(tcp.GetStream(), out payload))
@@ -134,7 +160,15 @@ public class GameServer
                 CmdInfo cmd = MySerializer.Parse(payload);
                 lock (frames)
                     frames[side].Add(cmd);
-                // Answers to Login (handshake) frames are added here by the login task.
+                if (cmd.Cmd == (int)CMDType.Login)
+                {
+                    object answer;
+                    lock (accounts)
+                        answer = Answer(cmd, ref session);
+                    if (answer == null)
+                        break;
+                    SendTo(tcp, answer);
+                }
             }
         }
         catch (IOException) { }
@@ -146,6 +180,139 @@ public class GameServer
                 clients[side] = null;
         }
         tcp.Close();
+    }
+
+    /// <summary>
+    /// The answer to a handshake message; null closes the connection (a game login with an unknown
+    /// session, or a role message before it).
+    /// </summary>
+    object Answer(CmdInfo cmd, ref Account session)
+    {
+        switch ((LoginCmdParam)cmd.Param)
+        {
+            case LoginCmdParam.LoginUserCmd:
+                return AnswerLogin(MySerializer.Deserialize<LoginUserCmd>(cmd.body));
+            case LoginCmdParam.LoginGameUserCmd:
+                sessions.TryGetValue(MySerializer.Deserialize<LoginGameUserCmd>(cmd.body).accid, out session);
+                if (session == null)
+                    return null;
+                CharListSelectUserCmd list = new CharListSelectUserCmd();
+                list.chars = session.chars.ToArray();
+                return list;
+        }
+        if (session == null)
+            return null;
+        switch ((LoginCmdParam)cmd.Param)
+        {
+            case LoginCmdParam.CreateCharSelectUserCmd:
+                return AnswerCreate(session, MySerializer.Deserialize<CreateCharSelectUserCmd>(cmd.body));
+            case LoginCmdParam.LoginSelectUserCmd:
+                return AnswerSelect(session, MySerializer.Deserialize<LoginSelectUserCmd>(cmd.body).charNo);
+            case LoginCmdParam.stLabelDeleteCharSelectUserCmd:
+                return AnswerDelete(session, MySerializer.Deserialize<stLabelDeleteCharSelectUserCmd>(cmd.body).charid);
+            case LoginCmdParam.ChangeNameSelectUserCmd:
+                return AnswerRename(session, MySerializer.Deserialize<ChangeNameSelectUserCmd>(cmd.body));
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// A new account is registered on its first login or by a registration; a registration of a
+    /// known account and a wrong password are refused.
+    /// </summary>
+    LoginUserResultCmd AnswerLogin(LoginUserCmd msg)
+    {
+        LoginUserResultCmd result = new LoginUserResultCmd();
+        Account account;
+        if (accounts.TryGetValue(msg.account, out account))
+        {
+            if (msg.bReg)
+                result.result = (int)LoginResult.AccountExist;
+            else if (account.password != msg.password)
+                result.result = (int)LoginResult.PasswordError;
+        }
+        else
+        {
+            account = new Account();
+            account.password = msg.password;
+            account.accid = ++lastAccID;
+            accounts[msg.account] = account;
+            sessions[account.accid] = account;
+        }
+        if (result.result != (int)LoginResult.Success)
+            return result;
+        ZoneInfo zone = new ZoneInfo();
+        zone.id = ZoneID;
+        zone.maxid = ZoneID;
+        zone.name = "127.0.0.1:" + gamePort;
+        zone.ip = "127.0.0.1";
+        zone.port = gamePort;
+        result.accid = account.accid;
+        result.zones = new ZoneInfo[] { zone };
+        return result;
+    }
+
+    CreateCharResultSelectUserCmd AnswerCreate(Account session, CreateCharSelectUserCmd msg)
+    {
+        CreateCharResultSelectUserCmd result = new CreateCharResultSelectUserCmd();
+        if (msg.name.Length == 0 || FindChar(msg.name) != null)
+        {
+            result.result = (int)LoginResult.NameExist;
+            return result;
+        }
+        result.info.id = ++lastCharID;
+        result.info.name = msg.name;
+        result.info.occ = msg.occ;
+        result.info.level = 1;
+        session.chars.Add(result.info);
+        return result;
+    }
+
+    EnterGameSelectUserCmd AnswerSelect(Account session, uint charid)
+    {
+        EnterGameSelectUserCmd result = new EnterGameSelectUserCmd();
+        CharInfo info = session.chars.Find(c => c.id == charid);
+        if (info == null)
+        {
+            result.result = (int)LoginResult.NoRole;
+            return result;
+        }
+        result.info = info;
+        result.mapid = StartMapID;
+        result.servertime = (ulong)DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+        return result;
+    }
+
+    DeleteCharResultSelectUserCmd AnswerDelete(Account session, uint charid)
+    {
+        DeleteCharResultSelectUserCmd result = new DeleteCharResultSelectUserCmd();
+        result.charid = charid;
+        if (session.chars.RemoveAll(c => c.id == charid) == 0)
+            result.result = (int)LoginResult.NoRole;
+        return result;
+    }
+
+    ChangeNameSelectUserCmd AnswerRename(Account session, ChangeNameSelectUserCmd msg)
+    {
+        CharInfo info = session.chars.Find(c => c.id == msg.charid);
+        if (info == null)
+            msg.result = (int)LoginResult.NoRole;
+        else if (msg.name.Length == 0 || FindChar(msg.name) != null)
+            msg.result = (int)LoginResult.NameExist;
+        else
+            info.name = msg.name;
+        return msg;
+    }
+
+    CharInfo FindChar(string name)
+    {
+        foreach (Account account in accounts.Values)
+        {
+            CharInfo info = account.chars.Find(c => c.name == name);
+            if (info != null)
+                return info;
+        }
+        return null;
     }
 
     static void Run(ThreadStart work)

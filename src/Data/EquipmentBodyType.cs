@@ -1,0 +1,7 @@
+/// <summary>
+/// 装备部位 (Player.GetEquipment).
+/// </summary>
+public enum EquipmentBodyType
+{
+    EquipmentFashion = 1,   // 时装
+}

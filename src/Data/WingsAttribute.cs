@@ -1,0 +1,8 @@
+/// <summary>
+/// 翅膀状态 (Player.m_nWingsState).
+/// </summary>
+public enum WingsAttribute
+{
+    WingsFirst = 1,
+    WingsSecond,
+}
