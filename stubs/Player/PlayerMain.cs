@@ -8,9 +8,9 @@ using System.Text;
 using System.Threading;
 using UnityEngine;
 
-static class PlayerMain
+public static class PlayerMain
 {
-    static GameServer server;
+    public static GameServer server;
 
     static int Main(string[] args)
     {
@@ -22,11 +22,7 @@ static class PlayerMain
             else if (args[i] == "--no-server") serve = false;
             else script = args[i];
         }
-        Directory.CreateDirectory(data);
-        EngineHost.SetPersistentDataPath(Path.GetFullPath(data));
-        GameApp app = new GameObject("GameApp").AddComponent<GameApp>();
-        if (serve) server = GameServer.Start(app.Gameconfigure.LoginServer.Port, app.Gameconfigure.GameServer.Port);
-        Frames(1);
+        Start(data, serve, 0);
         TextReader input = script == null ? Console.In : new StreamReader(script);
         string line;
         while ((line = input.ReadLine()) != null)
@@ -49,8 +45,26 @@ static class PlayerMain
         return 0;
     }
 
+    /// <summary>
+    /// Chooses the data folder, starts the server stand-in (at the config's ports, or at port and
+    /// port + 1 when a port is given) and GameApp, and runs the first frame.
+    /// </summary>
+    public static void Start(string data, bool serve, int port)
+    {
+        Directory.CreateDirectory(data);
+        EngineHost.SetPersistentDataPath(Path.GetFullPath(data));
+        GameApp app = new GameObject("GameApp").AddComponent<GameApp>();
+        if (port != 0)
+        {
+            app.Gameconfigure.LoginServer.Port = port;
+            app.Gameconfigure.GameServer.Port = port + 1;
+        }
+        if (serve) server = GameServer.Start(app.Gameconfigure.LoginServer.Port, app.Gameconfigure.GameServer.Port);
+        Frames(1);
+    }
+
     /// <summary>Runs frames, giving loopback replies a real millisecond each.</summary>
-    static void Frames(int count)
+    public static void Frames(int count)
     {
         for (int i = 0; i < count; i++)
         {
@@ -59,7 +73,8 @@ static class PlayerMain
         }
     }
 
-    static void Run(string line)
+    /// <summary>Plays one command line.</summary>
+    public static void Run(string line)
     {
         string cmd = Head(line, out string rest);
         string path = Head(rest, out string tail);
