@@ -235,6 +235,7 @@ public class AssetUpdate:UIWindow
 		{
 			allAssetDown = false;
 		}
+		downNum = 0;
 		failNum = 0;
 		for(int i=0; i< downFailList.Count; ++i)
 		{

@@ -228,12 +228,12 @@ public class UIDuelTemple : UIWindow {
 	}
 
 	/// <summary>
-	/// Ticks lastTime down by 1 about once per second of frame time until it goes negative, and
+	/// Ticks lastTime down by 1 about once per second of frame time until it reaches 0, and
 	/// refreshes whichever countdown label matches showType.
 	/// </summary>
 	void FixedUpdate() {
 		if (showType != -1) {
-			if (lastTime < 0) {
+			if (lastTime <= 0) {
 				return;
 			}
 			if (oneSecond <= 0.01f) {

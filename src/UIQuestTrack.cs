@@ -1316,7 +1316,7 @@ public class UIQuestTrack : UIWindow
 				UnitySingleton<PlayerManager>.Instance.GetMainUserID() &&
 				curSelectMemberID != 0)
 			{
-				MSGC2S_KICKFROMTEAM info = new MSGC2S_KICKFROMTEAM();
+				MSGC2S_CHANGELEADER info = new MSGC2S_CHANGELEADER();
 				info.dwUserID = curSelectMemberID;
 				UnitySingleton<NetManager>.Instance.GetGameNet().Send(MySerializer.Serialize(info));
 			}
@@ -1329,7 +1329,7 @@ public class UIQuestTrack : UIWindow
 				UnitySingleton<PlayerManager>.Instance.GetMainUserID() &&
 				curSelectMemberID != 0)
 			{
-				MSGC2S_CHANGELEADER info = new MSGC2S_CHANGELEADER();
+				MSGC2S_KICKFROMTEAM info = new MSGC2S_KICKFROMTEAM();
 				info.dwUserID = curSelectMemberID;
 				UnitySingleton<NetManager>.Instance.GetGameNet().Send(MySerializer.Serialize(info));
 			}

@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Ranking window: it looks up the row template and hides it on first use. The Btn_Close case has
-/// no action.
+/// Ranking window: it looks up the row template and hides it on first use.
 /// </summary>
 public class UITempleRank : UIWindow
 {
@@ -35,6 +34,7 @@ public class UITempleRank : UIWindow
 	{
 		switch (name) {
 		case "Btn_Close":
+			Hide();
 			break;
 		}
 	}	

@@ -190,9 +190,7 @@ public class UITradeWar : UIWindow {
 
                 if (goods != null)
                 {
-                    // When a goods lookup fails its icon is hidden and never re-shown here, so it
-                    // stays hidden on later opens until other code activates it.
-                    Level[i].gameObject.SetActive(true);
+                    GoodsIcon[i].gameObject.SetActive(true);
 
                     GoodsIcon[i].spriteName = goods.IconName;
                     NameLable[i].text = UnitySingleton<DataManager>.Instance.GetString(goods.TextName);

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Net.Sockets;
 using UnityEngine;
 
 /// <summary>
@@ -18,14 +19,50 @@ static class TestGame
             PlayerMain.server.Stop();
             PlayerMain.server = null;
         }
-        EngineHost.ClearWorld();
         string data = Directory.CreateTempSubdirectory("game").FullName;
         if (prepare != null)
         {
             prepare(data);
         }
-        PlayerMain.Start(data, serve, Port);
+        // Another test run on this machine may hold the ports: the next pair is taken then.
+        for (int port = Port; ; port += 2)
+        {
+            EngineHost.ClearWorld();
+            try
+            {
+                PlayerMain.Start(data, serve, port);
+                return data;
+            }
+            catch (SocketException) when (port < Port + 40)
+            {
+            }
+        }
+    }
+
+    /// <summary>
+    /// Starts the game and goes in as a user does: the first-run download, the SDK login as "alice",
+    /// the server, a new role "Alice"; returns the data folder once the HUD (UITopRight) is shown.
+    /// </summary>
+    public static string EnterGame()
+    {
+        string data = Start();
+        Do("click Btn_SureDown");
+        Require(WaitFor(() => GameObject.Find("btn_GameLogin2") != null && GameObject.Find("LoginPanel/ServerUI") == null), "the login window");
+        Do("click btn_GameLogin2", "android Android_login alice|secret");
+        Require(WaitFor(() => GameObject.Find("Server000") != null), "the server list");
+        Do("click Server000");
+        Require(WaitFor(() => GameObject.Find("CreatRoleUI/Input_Name") != null), "the role creation");
+        Do("type CreatRoleUI/Input_Name Alice", "click Btn_Creat");
+        Require(WaitFor(() => GameObject.Find("UITopRight") != null), "the HUD");
         return data;
+    }
+
+    static void Require(bool done, string what)
+    {
+        if (!done)
+        {
+            throw new InvalidOperationException("EnterGame did not reach " + what);
+        }
     }
 
     /// <summary>Plays Player command lines, one frame after each.</summary>

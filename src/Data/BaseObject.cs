@@ -17,4 +17,12 @@ public abstract class BaseObject : MonoBehaviour
     public string DisName = string.Empty;
 
     public abstract OBJECT_TYPE Type { get; }
+
+    /// <summary>
+    /// A tap on the role makes it the target.
+    /// </summary>
+    void OnClick()
+    {
+        UnitySingleton<UIManager>.Instance.SetSelectObject(this);
+    }
 }

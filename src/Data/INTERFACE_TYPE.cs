@@ -7,4 +7,5 @@ public enum INTERFACE_TYPE
     UIARENA,            // 竞技场
     UIGODSCEMTERY,      // 神之墓地
     UITRADEWAR,         // 商战
+    UIDUEL,             // 决斗神殿
 }

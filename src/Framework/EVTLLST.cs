@@ -12,4 +12,5 @@ public enum EVTLLST
     EVTLLST_TRADEWAR,       // 商战
     EVTLLST_CAMPWAR,        // 阵营战
     EVTLLST_ONLINE,         // 在线时长
+    EVTLLST_PUBLICARENA,    // 决斗神殿
 }

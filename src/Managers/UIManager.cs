@@ -27,6 +27,7 @@ public class UIManager : UnitySingleton<UIManager>, IManager
 
     /// <summary>The country variable telling the camp's state (the extra vault reward of the camp war).</summary>
     const string CampStateVar = "CampState";
+    const float ActiveCheckTime = 60f;
     Dictionary<string, int> countryVar = new Dictionary<string, int>();
     bool bOpenUI = false;
     GameObject publicCheck;
@@ -151,6 +152,37 @@ public class UIManager : UnitySingleton<UIManager>, IManager
         HideWindow("UIServerWait");
     }
 
+    /// <summary>
+    /// The progress bar runs times passes of time seconds, then closes.
+    /// </summary>
+    public void ShowProgressBar(float time, int strid, int times, bool bshowarms)
+    {
+        GetWindow<UIProgressBar>().Show(time, strid, times, bshowarms);
+        CancelInvoke("HideProgressBar");
+        Invoke("HideProgressBar", time * Mathf.Max(1, times));
+    }
+
+    void HideProgressBar()
+    {
+        HideWindow("UIProgressBar");
+    }
+
+    /// <summary>
+    /// A learned skill: its notice queues on UILearnSkill and its icon flies (pool "FlySkill",
+    /// made on the first flight) to where the notice stops.
+    /// </summary>
+    public void ShowLearnSkill(int skillID)
+    {
+        UILearnSkill learn = GetWindow<UILearnSkill>();
+        learn.ShowSkill(skillID);
+        if (transform.Find("FlySkill") == null)
+        {
+            UnitySingleton<PoolManager>.Instance.CreatePool("FlySkill", GetWindow("FlySkill"), 1);
+        }
+        GameObject fly = UnitySingleton<PoolManager>.Instance.GetPool("FlySkill").GetObject();
+        fly.GetComponent<FlySkill>().Showskill(UnitySingleton<DataManager>.Instance.GetSkillByID(skillID).IconName, learn.GetComponent<TweenPosition>().to);
+    }
+
     public void ShowMapTip(string str)
     {
         ShowWindow("UIMapTip");
@@ -200,10 +232,11 @@ public class UIManager : UnitySingleton<UIManager>, IManager
         ShowLoginUIByType(0);
     }
 
+    /// <summary>A login scene loaded this frame has not started yet: its Start shows the login window.</summary>
     public void ShowLoginUIByType(int type)
     {
         UILoginController login = FindObjectOfType<UILoginController>();
-        if (login != null) login.ShowByType(type);
+        if (login != null && login.uiLogin != null) login.ShowByType(type);
     }
 
     public void SetLoginIDByRegister()
@@ -221,9 +254,11 @@ public class UIManager : UnitySingleton<UIManager>, IManager
     {
         UITopRight top = GetWindow<UITopRight>();
         UITopInfo info = GetWindow<UITopInfo>();
-        top.Show();
+        // Init looks up the children that Show's badges fill.
         top.Init();
+        top.Show();
         info.Show();
+        SetSelectObject(null);
         switch (UnitySingleton<SceneManager>.Instance.CurSceneType)
         {
             case SCENETYPE.ROOM_USAGE_LEVELARENA:
@@ -238,12 +273,78 @@ public class UIManager : UnitySingleton<UIManager>, IManager
                 top.ShowWorldBoss();
                 info.ShowNormal();
                 break;
+            case SCENETYPE.ROOM_USAGE_ONEPLAYE:
+                top.ShowOwnArea();
+                top.SetLevelRoomFigerShow();
+                info.ShowNormal();
+                break;
+            case SCENETYPE.ROOM_USAGE_CAMPBATTLE:
+                // Init already laid the camp war out (its timer instead of the activity list).
+                info.ShowNormal();
+                break;
             default:
                 top.ShowNormal();
                 info.ShowNormal();
                 break;
         }
-        GetWindow<UIQuestTrack>().Show();
+        UIQuestTrack track = GetWindow<UIQuestTrack>();
+        track.Show();
+        // The demon fight map swaps the quest tab for the demon tab.
+        if (track.showWindow) track.ShowDemon(UnitySingleton<SceneManager>.Instance.CurSceneType == SCENETYPE.ROOM_USAGE_DOTA);
+        ShowScenePanels(UnitySingleton<SceneManager>.Instance.CurSceneType);
+        ShowWindow("UIMorale", UnitySingleton<SceneManager>.Instance.CurSceneType == SCENETYPE.ROOM_USAGE_CAMPBATTLE);
+        UpdateActives();
+        CancelInvoke("UpdateActives");
+        InvokeRepeating("UpdateActives", ActiveCheckTime, ActiveCheckTime);
+    }
+
+    /// <summary>
+    /// The HUD's activity buttons: every activity of the table, running or not at the server's
+    /// time (checked again every ActiveCheckTime seconds).
+    /// </summary>
+    void UpdateActives()
+    {
+        UITopRight top = FindWindow<UITopRight>();
+        if (top == null || !top.showWindow) return;
+        foreach (ActiveInfo act in UnitySingleton<DataManager>.Instance.ActivitiesInfo.activeiList)
+        {
+            top.ShowActiveByState(act, MySingleton<Helper>.Instance.BInTime(act, 1));
+        }
+    }
+
+    /// <summary>
+    /// The player's script variables changed: the HUD parts that follow them (boss reward, first
+    /// charge, online reward, the reward count, the vault button) are shown again.
+    /// </summary>
+    public void UpdateTopRight()
+    {
+        UITopRight top = FindWindow<UITopRight>();
+        if (top == null || !top.showWindow) return;
+        top.InitComponent();
+        top.ShowRewardNum();
+        UpdateActives();
+    }
+
+    /// <summary>The target the player chose (null: none) shows on UITopInfo.</summary>
+    public void SetSelectObject(BaseObject obj)
+    {
+        SelectObject = obj;
+        UITopInfo info = FindWindow<UITopInfo>();
+        if (info == null || !info.showWindow) return;
+        if (obj == null) info.HideHeadInfo();
+        else info.ShowSelectHeadInfo();
+    }
+
+    /// <summary>
+    /// The side panels of the war maps: the city war's (which asks the server for the time left)
+    /// and the gods cemetery's; other maps hide them.
+    /// </summary>
+    void ShowScenePanels(SCENETYPE type)
+    {
+        ShowWindow("UITradeWarInfo", type == SCENETYPE.ROOM_USAGE_TRADEWAR);
+        if (type == SCENETYPE.ROOM_USAGE_TRADEWAR) GetWindow<UITradeWarInfo>().SendMsg(true);
+        ShowWindow("UIGodsCemteryMessage", type == SCENETYPE.ROOM_USAGE_GODCEMETERY);
+        ShowWindow("UIGodsInfo", type == SCENETYPE.ROOM_USAGE_GODCEMETERY);
     }
 
     public void CloseUIMain()
@@ -308,6 +409,7 @@ public class UIManager : UnitySingleton<UIManager>, IManager
         countryVar[name] = value;
         int id;
         if (int.TryParse(name, out id)) CountryStateValue[id] = value;
+        UpdateActives();
     }
 
     public int CameState()
@@ -386,6 +488,9 @@ public class UIManager : UnitySingleton<UIManager>, IManager
                 break;
             case INTERFACE_TYPE.UIGODSCEMTERY:
                 GetWindow<UIGodsCemtery>().Show();
+                break;
+            case INTERFACE_TYPE.UIDUEL:
+                GetWindow<UIDuelTemple>().Show();
                 break;
             case INTERFACE_TYPE.UITRADEWAR:
                 MSGC2S_FVF_QUERYINFO req = new MSGC2S_FVF_QUERYINFO();
@@ -538,6 +643,13 @@ public class UIManager : UnitySingleton<UIManager>, IManager
             case (byte)CampFightMsg.MSGS2C_PERSONALREWARDCAMPBATTLE:
                 campReward = MySerializer.Deserialize<MSGS2C_PERSONALREWARDCAMPBATTLE>(cmd.body);
                 break;
+            case (byte)CampFightMsg.MSGS2C_CAMPBATTLE_LEFTTIME:
+                if (FindWindow<UITopRight>() != null) FindWindow<UITopRight>().SetCampWarTime(MySerializer.Deserialize<MSGS2C_CAMPBATTLE_LEFTTIME>(cmd.body).nLeftTime);
+                return;
+            case (byte)CampFightMsg.MSGS2C_CAMPBATTLE_MORALE:
+                UnitySingleton<PlayerManager>.Instance.GetMainPlayer().pMorale = MySerializer.Deserialize<MSGS2C_CAMPBATTLE_MORALE>(cmd.body).nMorale;
+                if (FindWindow<UIMorale>() != null) FindWindow<UIMorale>().ShowData();
+                return;
             default:
                 LogMsg(cmd);
                 return;

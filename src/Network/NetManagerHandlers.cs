@@ -21,7 +21,6 @@ public partial class NetManager
 
     #region 无人使用的消息
     private void OnMsgNewMove(CmdInfo cmd) { LogMsg(cmd); }
-    private void OnSkillUseMSG(CmdInfo cmd) { LogMsg(cmd); }
     private void OnItemDrop(CmdInfo cmd) { LogMsg(cmd); }
     private void OnUpgrade(CmdInfo cmd) { LogMsg(cmd); }
     private void OnPAData(CmdInfo cmd) { LogMsg(cmd); }
@@ -46,6 +45,26 @@ public partial class NetManager
                 break;
             case (byte)BaseMsg.MSGS2C_PLAYAEFFECT:
                 OnPlayAEffect(cmd);
+                break;
+            case (byte)BaseMsg.MSGS2C_PROGRESSBAR:
+                {
+                    MSGS2C_PROGRESSBAR p = MySerializer.Deserialize<MSGS2C_PROGRESSBAR>(cmd.body);
+                    UnitySingleton<UIManager>.Instance.ShowProgressBar(p.nTime / 1000f, p.nStrID, p.nTimes, p.bShowArms);
+                }
+                break;
+            default:
+                LogMsg(cmd, msg.msgtype);
+                break;
+        }
+    }
+
+    private void OnSkillUseMSG(CmdInfo cmd)
+    {
+        MSGS2C_SKILL msg = MySerializer.Deserialize<MSGS2C_SKILL>(cmd.body);
+        switch (msg.msgtype)
+        {
+            case (byte)SkillMsg.MSGS2C_SKILL_LEARN:
+                UnitySingleton<UIManager>.Instance.ShowLearnSkill(MySerializer.Deserialize<MSGS2C_SKILL_LEARN>(cmd.body).nSkillID);
                 break;
             default:
                 LogMsg(cmd, msg.msgtype);
@@ -118,6 +137,9 @@ public partial class NetManager
         UITempleStorage storage = UnitySingleton<UIManager>.Instance.FindWindow<UITempleStorage>();
         switch (msg.msgtype)
         {
+            case (byte)PackageMsg.MSGS2C_ADDGOOD:
+                AddGoods(MySerializer.Deserialize<MSGS2C_ADDGOOD>(cmd.body));
+                break;
             case (byte)PackageMsg.MSGS2C_TEMPLESTORAGE_OPEN:
                 UnitySingleton<UIManager>.Instance.GetWindow<UITempleStorage>().OnMsg(cmd);
                 break;
@@ -143,6 +165,37 @@ public partial class NetManager
         }
     }
 
+    /// <summary>
+    /// The goods join their container, replacing goods of the same id (worn goods by slot).
+    /// </summary>
+    private void AddGoods(MSGS2C_ADDGOOD p)
+    {
+        Goods goods = new Goods();
+        goods.GoodsUpdate(new BinarySerializer(p.data), (int)p.nContainerType);
+        Player main = UnitySingleton<PlayerManager>.Instance.GetMainPlayer();
+        List<Goods> list = null;
+        switch ((EClientContainer)p.nContainerType)
+        {
+            case EClientContainer.EQUIPMENT_CONTAINER:
+                main.Equipments[goods.Pos] = goods;
+                return;
+            case EClientContainer.PACKAGE_CONTAINER:
+                list = main.PackageGoods;
+                break;
+            case EClientContainer.STORE_CONTAINER:
+                list = UnitySingleton<DataManager>.Instance.storeGoods;
+                break;
+            case EClientContainer.TEMPLEFAIR_CONTAINER:
+                list = UnitySingleton<DataManager>.Instance.templeStorageGoods;
+                break;
+            default:
+                Helper.Log.Invoke("未处理容器: " + p.nContainerType);
+                return;
+        }
+        list.RemoveAll(g => g.ID == goods.ID);
+        list.Add(goods);
+    }
+
     #region 脚本
     private void OnMsgScript(CmdInfo cmd)
     {
@@ -152,7 +205,9 @@ public partial class NetManager
             case (byte)ScriptMsg.MSGS2C_SHOWREGIONRECOUNTDIALOG:
                 {
                     MSGS2C_SHOWREGIONRECOUNTDIALOG p = MySerializer.Deserialize<MSGS2C_SHOWREGIONRECOUNTDIALOG>(cmd.body);
-                    UnitySingleton<UIManager>.Instance.GetWindow<UIGodsCemteryMessage>().UpdateData(p);
+                    UIGodsCemteryMessage win = UnitySingleton<UIManager>.Instance.GetWindow<UIGodsCemteryMessage>();
+                    win.Show();
+                    win.UpdateData(p);
                 }
                 break;
             case (byte)ScriptMsg.MSGS2C_SCRIPT_MSGBOX:
@@ -164,6 +219,7 @@ public partial class NetManager
                     Player main = UnitySingleton<PlayerManager>.Instance.GetMainPlayer();
                     main.SetIntData(p.szVarName, p.nValue);
                     main.SetScriptDataValue(p.szVarName, p.nValue.ToString());
+                    UnitySingleton<UIManager>.Instance.UpdateTopRight();
                 }
                 break;
             default:
@@ -372,7 +428,19 @@ public partial class NetManager
         switch (msg.msgtype)
         {
             case (byte)SettingMsg.MSGS2C_ESCAPESYSSETTING:
-                LocalSetting.SetSettingCD(MySerializer.Deserialize<MSGS2C_ESCAPESYSSETTING>(cmd.body).data);
+                {
+                    LocalSetting.SetSettingCD(MySerializer.Deserialize<MSGS2C_ESCAPESYSSETTING>(cmd.body).data);
+                    // An open window shows the new cooldown on its save button.
+                    UISystemSetting win = UnitySingleton<UIManager>.Instance.FindWindow<UISystemSetting>();
+                    if (win != null && win.showWindow)
+                        win.Show();
+                }
+                break;
+            case (byte)SettingMsg.MSGS2C_SETHOTKEY:
+                {
+                    MSGS2C_SETHOTKEY p = MySerializer.Deserialize<MSGS2C_SETHOTKEY>(cmd.body);
+                    UnitySingleton<PlayerManager>.Instance.GetMainPlayer().HotKey[p.ucIndex] = p.unKeyVal;
+                }
                 break;
             case (byte)SettingMsg.MSGS2C_SUGGESTRESULT:
                 {
@@ -388,26 +456,114 @@ public partial class NetManager
     }
 
     /// <summary>
-    /// A gift code's answer: UIExercise shows its text, UIGiftBag keeps it.
+    /// A gift code's answer: UIExercise shows its text, UIGiftBag keeps it. Achievements and
+    /// vitality goals: DataManager / the main player keep them, UIExercise and the HUD redraw.
     /// </summary>
     private void OnAchievement(CmdInfo cmd)
     {
         MSGS2C_ACHIEVEMENT msg = MySerializer.Deserialize<MSGS2C_ACHIEVEMENT>(cmd.body);
+        UIManager ui = UnitySingleton<UIManager>.Instance;
+        UIExercise exercise = ui.FindWindow<UIExercise>();
         switch (msg.msgtype)
         {
             case (byte)AchievementMsg.MSGS2C_ACHIEVEMENT_CDKEY:
                 {
                     MSGS2C_ACHIEVEMENT_CDKEY p = MySerializer.Deserialize<MSGS2C_ACHIEVEMENT_CDKEY>(cmd.body);
-                    UnitySingleton<UIManager>.Instance.GetWindow<UIExercise>().UpdateAchievementCDkey(p);
-                    UIGiftBag bag = UnitySingleton<UIManager>.Instance.FindWindow<UIGiftBag>();
+                    ui.GetWindow<UIExercise>().UpdateAchievementCDkey(p);
+                    UIGiftBag bag = ui.FindWindow<UIGiftBag>();
                     if (bag != null)
                         bag.UpdateCDkey(p.nErrorID);
+                }
+                break;
+            case (byte)AchievementMsg.MSGS2C_ACHIEVEMENT_UPDATE:
+                OnAchievementUpdate(MySerializer.Deserialize<MSGS2C_ACHIEVEMENT_UPDATE>(cmd.body), exercise);
+                break;
+            case (byte)AchievementMsg.MSGS2C_ACHIEVEMENT_REWARDNUM:
+                {
+                    MSGS2C_ACHIEVEMENT_REWARDNUM p = MySerializer.Deserialize<MSGS2C_ACHIEVEMENT_REWARDNUM>(cmd.body);
+                    if (!SetRewardNum(p.nType, p.nNum))
+                        break;
+                    if (exercise != null)
+                        exercise.UpdateRewardNum(p.nType);
+                    ui.ShowRewardNum();
+                }
+                break;
+            case (byte)AchievementMsg.MSGS2C_ACHIEVEMENT_VITALITY:
+                {
+                    MSGS2C_ACHIEVEMENT_VITALITY p = MySerializer.Deserialize<MSGS2C_ACHIEVEMENT_VITALITY>(cmd.body);
+                    UnitySingleton<PlayerManager>.Instance.GetMainPlayer().playerActives[p.nScriptIdx] = p.nState;
+                    if (exercise != null)
+                        exercise.UpdateActive(p.nScriptIdx, p.nState);
+                    ui.ShowRewardNum();
+                }
+                break;
+            case (byte)AchievementMsg.MSGS2C_ACHIEVEMENT_REACH:
+                {
+                    MSGS2C_ACHIEVEMENT_REACH p = MySerializer.Deserialize<MSGS2C_ACHIEVEMENT_REACH>(cmd.body);
+                    ui.GetWindow<UIReach>().InitData(p.nType, UnitySingleton<DataManager>.Instance.GetString(p.nStringID), true, false);
                 }
                 break;
             default:
                 LogMsg(cmd, msg.msgtype);
                 break;
         }
+    }
+
+    /// <summary>
+    /// Type 1 goals are redrawn by their claim button, chains by their step (the table's type).
+    /// </summary>
+    private void OnAchievementUpdate(MSGS2C_ACHIEVEMENT_UPDATE p, UIExercise exercise)
+    {
+        DataManager data = UnitySingleton<DataManager>.Instance;
+        Achieves ach = new Achieves();
+        ach.type = 1;
+        if (p.nType != 1)
+        {
+            Achieves step = data.GetAchieves(p.nScriptIdx, p.nIdx);
+            if (step == null)
+            {
+                Helper.LogError("no achievement " + p.nScriptIdx + " step " + p.nIdx);
+                return;
+            }
+            ach.type = step.type;
+        }
+        ach.scriptIdx = p.nScriptIdx;
+        ach.idx = p.nIdx;
+        ach.nReward = p.nReward;
+        if (!data.myAchievement.ContainsKey(ach.type))
+            data.myAchievement[ach.type] = new Dictionary<int, Achieves>();
+        data.myAchievement[ach.type][p.nScriptIdx] = ach;
+        if (exercise == null)
+            return;
+        if (ach.type == 1)
+            exercise.BtnShow(p.nScriptIdx, p.nReward == 0);
+        else
+            exercise.UpdateAchievement(p.nScriptIdx, p.nIdx);
+    }
+
+    /// <summary>
+    /// The done and unclaimed achievements of category type (1-4); false for another type.
+    /// </summary>
+    private bool SetRewardNum(int type, int num)
+    {
+        DataManager data = UnitySingleton<DataManager>.Instance;
+        switch (type)
+        {
+            case 1:
+                data.dayNum = num;
+                return true;
+            case 2:
+                data.growUpNum = num;
+                return true;
+            case 3:
+                data.roomNum = num;
+                return true;
+            case 4:
+                data.relaxationNum = num;
+                return true;
+        }
+        Helper.LogError("no achievement type " + type);
+        return false;
     }
     #endregion
 

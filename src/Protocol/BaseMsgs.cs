@@ -7,6 +7,7 @@ public enum BaseMsg
 {
     MSGS2C_WINDOWSEFFECT = 1,
     MSGS2C_PLAYAEFFECT,
+    MSGS2C_PROGRESSBAR,
 }
 
 /// <summary>
@@ -40,4 +41,18 @@ public class MSGS2C_PLAYAEFFECT
 {
     [ProtoMember(1)] public byte msgtype = (byte)BaseMsg.MSGS2C_PLAYAEFFECT;
     [ProtoMember(2)] public int nAEid;
+}
+
+/// <summary>
+/// A progress bar (gathering, casting): nTimes passes of nTime milliseconds under the text nStrID.
+/// </summary>
+[ProtoContract]
+[Cmd(CMDType.LocalClient, (int)CMDLocalClientParam.no)]
+public class MSGS2C_PROGRESSBAR
+{
+    [ProtoMember(1)] public byte msgtype = (byte)BaseMsg.MSGS2C_PROGRESSBAR;
+    [ProtoMember(2)] public int nTime;
+    [ProtoMember(3)] public int nStrID;
+    [ProtoMember(4)] public int nTimes;
+    [ProtoMember(5)] public bool bShowArms;
 }

@@ -9,6 +9,8 @@ public enum CampFightMsg
     MSGS2C_RESULTCAMPBATTLE,
     MSGS2C_PERSONALREWARDCAMPBATTLE,
     MSGC2S_LEAVECAMPBATTLE,
+    MSGS2C_CAMPBATTLE_LEFTTIME,
+    MSGS2C_CAMPBATTLE_MORALE,
 }
 
 /// <summary>
@@ -77,4 +79,26 @@ public class CampPlayer
     [ProtoMember(4)] public int kills;
     [ProtoMember(5)] public int dies;
     [ProtoMember(6)] public int assists;
+}
+
+/// <summary>
+/// Seconds left in the camp battle (the HUD's camp war timer).
+/// </summary>
+[ProtoContract]
+[Cmd(CMDType.LocalClient, (int)CMDLocalClientParam.nscampbattle)]
+public class MSGS2C_CAMPBATTLE_LEFTTIME
+{
+    [ProtoMember(1)] public byte msgtype = (byte)CampFightMsg.MSGS2C_CAMPBATTLE_LEFTTIME;
+    [ProtoMember(2)] public uint nLeftTime;
+}
+
+/// <summary>
+/// The main player's morale in the camp battle (UIMorale).
+/// </summary>
+[ProtoContract]
+[Cmd(CMDType.LocalClient, (int)CMDLocalClientParam.nscampbattle)]
+public class MSGS2C_CAMPBATTLE_MORALE
+{
+    [ProtoMember(1)] public byte msgtype = (byte)CampFightMsg.MSGS2C_CAMPBATTLE_MORALE;
+    [ProtoMember(2)] public int nMorale;
 }

@@ -6,6 +6,7 @@ using ProtoBuf;
 /// </summary>
 public enum PackageMsg
 {
+    MSGS2C_ADDGOOD = 4,
     MSGS2C_REMOVEGOOD = 5,
     MSGS2C_TEMPLESTORAGE_OPEN = 14,
     MSGS2C_CLEARUPPACKET = 122,
@@ -35,6 +36,19 @@ public class MSGS2C_BACKPACK
 public class MSGS2C_TEMPLESTORAGE_OPEN
 {
     [ProtoMember(1)] public byte msgtype = (byte)PackageMsg.MSGS2C_TEMPLESTORAGE_OPEN;
+}
+
+/// <summary>
+/// Goods come into container nContainerType (an EClientContainer); data is the goods record
+/// Goods.GoodsUpdate reads.
+/// </summary>
+[ProtoContract]
+[Cmd(CMDType.LocalClient, (int)CMDLocalClientParam.ns_package)]
+public class MSGS2C_ADDGOOD
+{
+    [ProtoMember(1)] public byte msgtype = (byte)PackageMsg.MSGS2C_ADDGOOD;
+    [ProtoMember(2)] public uint nContainerType;
+    [ProtoMember(3)] public byte[] data;
 }
 
 /// <summary>

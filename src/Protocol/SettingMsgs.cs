@@ -10,6 +10,7 @@ public enum SettingMsg
     MSGC2S_SETHOTKEY,
     MSGS2C_ESCAPESYSSETTING,
     MSGS2C_SUGGESTRESULT,
+    MSGS2C_SETHOTKEY,
 }
 
 /// <summary>
@@ -37,6 +38,18 @@ public class MSGC2S_ESCAPESYSSETTING
 public class MSGC2S_SETHOTKEY
 {
     [ProtoMember(1)] public byte msgtype = (byte)SettingMsg.MSGC2S_SETHOTKEY;
+    [ProtoMember(2)] public byte ucIndex;
+    [ProtoMember(3)] public uint unKeyVal;
+}
+
+/// <summary>
+/// The main player's hotkey slot ucIndex now holds unKeyVal (the answer to MSGC2S_SETHOTKEY).
+/// </summary>
+[ProtoContract]
+[Cmd(CMDType.LocalClient, (int)CMDLocalClientParam.ns_sound)]
+public class MSGS2C_SETHOTKEY
+{
+    [ProtoMember(1)] public byte msgtype = (byte)SettingMsg.MSGS2C_SETHOTKEY;
     [ProtoMember(2)] public byte ucIndex;
     [ProtoMember(3)] public uint unKeyVal;
 }

@@ -100,6 +100,16 @@ public class UIGameStart : UIWindow
             return;
         }
         bOver = true;
+        StartCoroutine(LoadLogin());
+    }
+
+    /// <summary>
+    /// The login scene loads after this frame, as Unity's LoadLevel does, so the finished progress
+    /// is drawn once.
+    /// </summary>
+    private IEnumerator LoadLogin()
+    {
+        yield return null;
         UnitySingleton<SceneManager>.Instance.LoadScene(SceneManager.LoginScene);
     }
 }
