@@ -108,19 +108,9 @@ public class EntryTests
     [Fact]
     public void StartReachesLoginWhenUpdateServerIsDown()
     {
-        string server = Path.Combine(Application.dataPath, "UpdateServer");
-        string away = server + ".down";
-        Directory.Move(server, away);
-        try
-        {
-            TestGame.Start();
-            Assert.True(TestGame.WaitFor(() => LoginWindow() != null));
-            Assert.False(Directory.Exists(AssetManager.SaveRootPath));
-        }
-        finally
-        {
-            Directory.Move(away, server);
-        }
+        TestGame.Start(configure: config => config.RUrl.Url = "file://NoUpdateServer/");
+        Assert.True(TestGame.WaitFor(() => LoginWindow() != null));
+        Assert.False(Directory.Exists(AssetManager.SaveRootPath));
     }
 
     [Fact]

@@ -11,8 +11,11 @@ static class TestGame
 {
     const int Port = 17400;
 
-    /// <summary>Starts GameApp; prepare may write files into the data folder first.</summary>
-    public static string Start(bool serve = true, Action<string> prepare = null)
+    /// <summary>
+    /// Starts GameApp; prepare may write files into the data folder first, configure may change the
+    /// game config.
+    /// </summary>
+    public static string Start(bool serve = true, Action<string> prepare = null, Action<Gameconfigure> configure = null)
     {
         if (PlayerMain.server != null)
         {
@@ -30,7 +33,7 @@ static class TestGame
             EngineHost.ClearWorld();
             try
             {
-                PlayerMain.Start(data, serve, port);
+                PlayerMain.Start(data, serve, port, configure);
                 return data;
             }
             catch (SocketException) when (port < Port + 40)

@@ -20,7 +20,6 @@ public partial class NetManager
     }
 
     #region 无人使用的消息
-    private void OnMsgNewMove(CmdInfo cmd) { LogMsg(cmd); }
     private void OnItemDrop(CmdInfo cmd) { LogMsg(cmd); }
     private void OnUpgrade(CmdInfo cmd) { LogMsg(cmd); }
     private void OnPAData(CmdInfo cmd) { LogMsg(cmd); }
@@ -376,6 +375,20 @@ public partial class NetManager
                     main.myTrade.tradeID = p.unFamilyID;
                     main.myTrade.szFamilyJob = p.szFamilyJob;
                 }
+                break;
+            default:
+                LogMsg(cmd, msg.msgtype);
+                break;
+        }
+    }
+
+    private void OnMsgNewMove(CmdInfo cmd)
+    {
+        MSGS2C_MOVE msg = MySerializer.Deserialize<MSGS2C_MOVE>(cmd.body);
+        switch (msg.msgtype)
+        {
+            case (byte)MoveMsg.MSGS2C_CHANGEMAP:
+                UnitySingleton<SceneManager>.Instance.EnterMap(MySerializer.Deserialize<MSGS2C_CHANGEMAP>(cmd.body).mapid);
                 break;
             default:
                 LogMsg(cmd, msg.msgtype);

@@ -47,13 +47,15 @@ public static class PlayerMain
 
     /// <summary>
     /// Chooses the data folder, starts the server stand-in (at the config's ports, or at port and
-    /// port + 1 when a port is given) and GameApp, and runs the first frame.
+    /// port + 1 when a port is given) and GameApp, and runs the first frame; configure may change
+    /// the loaded config first.
     /// </summary>
-    public static void Start(string data, bool serve, int port)
+    public static void Start(string data, bool serve, int port, Action<Gameconfigure> configure = null)
     {
         Directory.CreateDirectory(data);
         EngineHost.SetPersistentDataPath(Path.GetFullPath(data));
         GameApp app = new GameObject("GameApp").AddComponent<GameApp>();
+        if (configure != null) configure(app.Gameconfigure);
         if (port != 0)
         {
             app.Gameconfigure.LoginServer.Port = port;
