@@ -59,16 +59,6 @@ public class PlayerManager : UnitySingleton<PlayerManager>, IManager
         players[player.ID] = player;
     }
 
-    public void RemovePlayer(uint id)
-    {
-        Player player = GetPlayer(id);
-        if (player != null && player != mainPlayer)
-        {
-            players.Remove(id);
-            Destroy(player.gameObject);
-        }
-    }
-
     /// <summary>
     /// Shows the other players the system settings allow, at most MaxShowNum of them. bHide (the
     /// change can only hide players) needs no other path: every player is checked.
