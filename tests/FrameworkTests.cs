@@ -6,16 +6,14 @@ using Xunit;
 
 /// <summary>
 /// The framework core: Base64, packets read through BinarySerializer, XML tables read through MyXML,
-/// and small windows built from their views.
+/// and a small window built from its view.
 /// </summary>
 public class FrameworkTests
 {
     public FrameworkTests()
     {
         EngineHost.ClearWorld();
-        string dir = Path.Combine(Path.GetTempPath(), "framework-tests-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
-        EngineHost.SetPersistentDataPath(dir);
+        EngineHost.SetPersistentDataPath(Directory.CreateTempSubdirectory("framework").FullName);
     }
 
     [Fact]
@@ -23,7 +21,7 @@ public class FrameworkTests
     {
         Assert.Equal("TWFu", Base64.encode("Man"));
         Assert.Equal("YWI=", Base64.encode("ab"));
-        Assert.Equal("aGVsbG8=", Base64.encode("hello"));
+        Assert.Equal("YQ==", Base64.encode("a"));
         Assert.Equal("", Base64.encode(""));
     }
 
@@ -136,44 +134,24 @@ public class FrameworkTests
         Assert.Equal(500, titles.TitleList[0].Prestige);
         Assert.Equal(7, titles.TitleList[0].Prop[0].Value);
 
-        // What GetData writes, LoadData reads back (saved settings go this way); a broken text gives null.
-        VitalityStage stage = new VitalityStage();
-        stage.list.Add(new StageList { Index = 2, Goal = 80 });
-        Assert.Equal(80, MyXML.LoadData<VitalityStage>(MyXML.GetData(stage)).list[0].Goal);
-        Assert.Null(MyXML.LoadData<VitalityStage>("<VitalityStage>"));
-    }
-
-    // A tap as NGUI's UICamera sends it: press, release, click.
-    private static void Tap(GameObject target)
-    {
-        target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
-        target.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
-        target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-    }
-
-    private static T Open<T>(string view) where T : Component
-    {
-        return ((GameObject)UnityEngine.Object.Instantiate(Resources.Load(view))).GetComponent<T>();
+        RoomConfige rooms = MyXML.LoadData<RoomConfige>(
+            "<GameCopies><CopyInfo id=\"601\" levellimit=\"20\" roomtype=\"3\"><Times><Time Week=\"1\" Hour=\"20\" Min=\"30\" /></Times>" +
+            "<EnterGoodsList><EnterGoods goodsIndex=\"30001\" goodsNum=\"1\" /></EnterGoodsList><DropGoods index=\"20001\" num=\"2\" /></CopyInfo></GameCopies>");
+        RoomInfo room = rooms.RoomList[0];
+        Assert.Equal(601, room.RoomID);
+        Assert.Equal(20, room.time.timeinfo[0].Hour);
+        Assert.Equal(30001, room.enterList.goodInfo[0].goodIndex);
+        Assert.Equal(2, room.GoodsList[0].GoodsNum);
     }
 
     [Fact]
-    public void ShareAndBanquetWindowsShowAndCloseOnTap()
+    public void ShareWindowShowsAndClosesOnATap()
     {
-        UIShare share = Open<UIShare>("UIShare");
+        UIShare share = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("UIShare"))).GetComponent<UIShare>();
+        share.Hide();
         share.Show();
-        Assert.Equal(EUIType.UISHARE, share.GetUIType());
-        Tap(share.transform.Find("btn_Close").gameObject);
-        Assert.False(share.showWindow);
-        Assert.False(share.gameObject.activeSelf);
-
-        UISeaSkyGrandBanquet banquet = Open<UISeaSkyGrandBanquet>("UISeaSkyGrandBanquet");
-        banquet.Hide();
-        banquet.ShowThis(1200, 35);
-        Assert.True(banquet.gameObject.activeSelf);
-        Assert.Equal("1200", banquet.transform.Find("Lable_Exp").GetComponent<UILabel>().text);
-        Assert.Equal("35", banquet.transform.Find("Lable_LifeExp").GetComponent<UILabel>().text);
-        Tap(banquet.transform.Find("Btn_Close").gameObject);
-        Assert.False(banquet.showWindow);
-        Assert.False(banquet.gameObject.activeSelf);
+        Assert.True(share.showWindow && share.gameObject.activeSelf);
+        PlayerMain.Run("click btn_Close");
+        Assert.False(share.showWindow || share.gameObject.activeSelf);
     }
 }

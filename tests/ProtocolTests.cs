@@ -15,7 +15,7 @@ public class ProtocolTests
     }
 
     [Fact]
-    public void MessageRoundTripsAndItsFamilyHeaderGivesItsMsgtype()
+    public void MessageRoundTrips_ItsFamilyHeaderGivesItsMsgtype_AnEmptyListStaysAnArray()
     {
         MSGS2C_MISC_LOTTERY sent = new MSGS2C_MISC_LOTTERY();
         sent.type = 1;
@@ -34,15 +34,9 @@ public class ProtocolTests
         Assert.Equal(1, got.type);
         Assert.Equal(0, got.result);
         Assert.Equal(70012u, got.id);
-    }
 
-    [Fact]
-    public void AnEmptyEventLogListArrivesAsAnEmptyArray()
-    {
         // NetManager.OnEventLogList reads data.Length; protobuf sends no entries for an empty list.
-        CmdInfo cmd = MySerializer.Parse(MySerializer.Serialize(new MSGS2C_EVENTLOG_LIST()));
-
-        Assert.Equal((byte)EventLogMsg.list, MySerializer.Deserialize<MSGS2C_EVENTLOG>(cmd.body).msgtype);
+        cmd = MySerializer.Parse(MySerializer.Serialize(new MSGS2C_EVENTLOG_LIST()));
         Assert.Empty(MySerializer.Deserialize<MSGS2C_EVENTLOG_LIST>(cmd.body).data);
     }
 }

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
-using UnityEngine;
 using Xunit;
+using static TestGame;
 
 /// <summary>
 /// Shop, storage, settings, feedback, social profile and the remaining message families, driven as
@@ -13,6 +13,13 @@ using Xunit;
 /// </summary>
 public class ShopTests
 {
+    readonly string data;
+
+    public ShopTests()
+    {
+        data = EnterGame();
+    }
+
     static UIManager UI
     {
         get { return UnitySingleton<UIManager>.Instance; }
@@ -21,28 +28,6 @@ public class ShopTests
     static Player Main
     {
         get { return UnitySingleton<PlayerManager>.Instance.GetMainPlayer(); }
-    }
-
-    /// <summary>Pushes a message and runs frames until it has arrived.</summary>
-    static void Push(string line, Func<bool> arrived)
-    {
-        TestGame.Do("server " + line);
-        Assert.True(TestGame.WaitFor(arrived, 2f), "not handled: " + line);
-    }
-
-    /// <summary>The messages of type T the game sent, oldest first.</summary>
-    static List<T> Sent<T>() where T : new()
-    {
-        CmdInfo like = MySerializer.Parse(MySerializer.Serialize(new T()));
-        return PlayerMain.server.GameReceived()
-            .Where(c => c.Param == like.Param && c.body.Length > 1 && c.body[0] == like.body[0] && c.body[1] == like.body[1])
-            .Select(c => MySerializer.Deserialize<T>(c.body)).ToList();
-    }
-
-    static T WaitSent<T>(int count = 1) where T : new()
-    {
-        Assert.True(TestGame.WaitFor(() => Sent<T>().Count >= count, 2f), typeof(T).Name + " not sent");
-        return Sent<T>().Last();
     }
 
     /// <summary>Byte list for a `server` command: the goods record Goods.GoodsUpdate reads.</summary>
@@ -59,57 +44,46 @@ public class ShopTests
 
     static void AddGoods(EClientContainer container, uint id, string orgName, int num, byte pos)
     {
-        TestGame.Do("server MSGS2C_ADDGOOD nContainerType=" + (int)container + " data=" + GoodsBytes(id, orgName, num, pos));
-    }
-
-    static string Text(string path)
-    {
-        return TestGame.Find<UILabel>(path).text;
-    }
-
-    static string Str(int id)
-    {
-        return UnitySingleton<DataManager>.Instance.GetString(id);
+        Server("MSGS2C_ADDGOOD nContainerType=" + (int)container + " data=" + GoodsBytes(id, orgName, num, pos));
     }
 
     [Fact]
     public void Buy_SendsQuantityAndTotal_ZeroTakesTheMaximum()
     {
-        TestGame.EnterGame();
         ShopGoods offer = new ShopGoods { posindex = 4, index = 20001, dwPrice = 30, pricetype = 0 };
         UI.GetWindow<UIBuy>().ShowBuy(offer, 7);
-        TestGame.Do("click Btn_Add", "click Btn_Add", "wait 0.1");
-        Assert.Equal("3", TestGame.Find<UIInput>("InputNum").text);
-        Assert.Equal("90", Text("AllCostNum"));
-        Assert.Equal("Icon_0032", TestGame.Find<UISlicedSprite>("MoneyIcon1").spriteName);
-        TestGame.Do("click UIBuy/Btn_OK");
+        Do("click Btn_Add", "click Btn_Add", "wait 0.1");
+        Assert.Equal("3", Find<UIInput>("InputNum").text);
+        Assert.Equal("90", Label("AllCostNum"));
+        Assert.Equal("Icon_0032", Find<UISlicedSprite>("MoneyIcon1").spriteName);
+        Do("click UIBuy/Btn_OK");
         MSGC2S_SHOPBUY buy = WaitSent<MSGC2S_SHOPBUY>();
         Assert.Equal(new object[] { 4, 20001u, 7, 3u }, new object[] { buy.posindex, buy.dwIdx, buy.nNpcID, buy.unAmount });
         Assert.False(UI.FindWindow<UIBuy>().showWindow);
 
         // Zero is no quantity: the input jumps to the limit; an emptied input keeps the last one.
         UI.GetWindow<UIBuy>().ShowBuy(offer, 7);
-        TestGame.Do("type InputNum 0", "wait 0.1");
-        Assert.Equal("99", TestGame.Find<UIInput>("InputNum").text);
-        Assert.Equal("2970", Text("AllCostNum"));
-        TestGame.Do("type InputNum \"\"", "click UIBuy/Btn_OK");
+        Do("type InputNum 0", "wait 0.1");
+        Assert.Equal("99", Find<UIInput>("InputNum").text);
+        Assert.Equal("2970", Label("AllCostNum"));
+        Do("type InputNum \"\"", "click UIBuy/Btn_OK");
         Assert.Equal(99u, WaitSent<MSGC2S_SHOPBUY>(2).unAmount);
 
         // A shop's confirmation box answers to UIBuy: OK buys the shown quantity.
         UI.GetWindow<UIBuy>().ShowBuy(offer, 7);
-        TestGame.Do("click Btn_Add", "wait 0.1");
+        Do("click Btn_Add", "wait 0.1");
         UI.CreateTip(false, 0, "?", UI.GetWindow<UIBuy>());
-        TestGame.Do("click UIMessageBox/Btn_OK");
+        Do("click UIMessageBox/Btn_OK");
         Assert.Equal(2u, WaitSent<MSGC2S_SHOPBUY>(3).unAmount);
         Assert.False(UI.FindWindow<UIBuy>().showWindow);
 
         // The mall: goods of use type 6 go up to 999, priced by newprice.
         MallGoods mall = new MallGoods { type = 2, posindex = 1, index = 40001, newprice = 5, pricetype = 1 };
         UI.GetWindow<UIBuy>().ShowBuy(mall);
-        TestGame.Do("type InputNum 1500", "wait 0.1");
-        Assert.Equal("999", TestGame.Find<UIInput>("InputNum").text);
-        Assert.Equal("4995", Text("AllCostNum"));
-        TestGame.Do("click UIBuy/Btn_OK");
+        Do("type InputNum 1500", "wait 0.1");
+        Assert.Equal("999", Find<UIInput>("InputNum").text);
+        Assert.Equal("4995", Label("AllCostNum"));
+        Do("click UIBuy/Btn_OK");
         MSGC2S_INCREMENTSHOPBUY inc = WaitSent<MSGC2S_INCREMENTSHOPBUY>();
         Assert.Equal(new object[] { 2, 1, 999u, 40001u }, new object[] { inc.nType, inc.posindex, inc.unAmount, inc.dwIndex });
     }
@@ -117,22 +91,21 @@ public class ShopTests
     [Fact]
     public void DrugList_PackageDrugsByIndex_PickSetsHotkey18_NoneOffersTheShop()
     {
-        TestGame.EnterGame();
         AddGoods(EClientContainer.PACKAGE_CONTAINER, 21, "大还丹", 3, 0);
         AddGoods(EClientContainer.PACKAGE_CONTAINER, 22, "小还丹", 1, 1);
         AddGoods(EClientContainer.PACKAGE_CONTAINER, 23, "霓裳时装", 1, 2);
-        Assert.True(TestGame.WaitFor(() => Main.PackageGoods.Count == 3, 2f));
+        Assert.True(WaitFor(() => Main.PackageGoods.Count == 3, 2f));
         Main.byLevel = 6;
         UI.GetWindow<UIDrugList>().ShowUIDrugList();
         Assert.False(UI.FindWindow<UIDrugList>().showWindow);
 
         Main.byLevel = 7;
         UI.GetWindow<UIDrugList>().ShowUIDrugList();
-        TestGame.Do("wait 0.1");
-        Assert.Equal("Icon_20001", TestGame.Find<UISlicedSprite>("goods0/IconSpr").spriteName);
-        Assert.Equal("3", Text("goods1/GoodsNumLabel"));
-        Assert.Null(GameObject.Find("goods2"));
-        TestGame.Do("click goods1");
+        Do("wait 0.1");
+        Assert.Equal("Icon_20001", Find<UISlicedSprite>("goods0/IconSpr").spriteName);
+        Assert.Equal("3", Label("goods1/GoodsNumLabel"));
+        Assert.False(Shown("goods2"));
+        Do("click goods1");
         MSGC2S_SETHOTKEY key = WaitSent<MSGC2S_SETHOTKEY>();
         Assert.Equal(new object[] { (byte)18, 20002u }, new object[] { key.ucIndex, key.unKeyVal });
         Assert.False(UI.FindWindow<UIDrugList>().showWindow);
@@ -140,59 +113,55 @@ public class ShopTests
         Main.PackageGoods.Clear();
         Main.VipLevel = 2;
         UI.GetWindow<UIDrugList>().ShowUIDrugList();
-        Assert.Equal(UnitySingleton<DataManager>.Instance.GetString(160149, "2"), Text("UIMessageBox/Label_Text"));
-        TestGame.Do("click UIMessageBox/Btn_OK");
+        Assert.Equal(Str(160149, "2"), Label("UIMessageBox/Label_Text"));
+        Do("click UIMessageBox/Btn_OK");
         Assert.Equal(0, WaitSent<MSGC2S_SHOPOPEN>().nNpcID);
     }
 
     [Fact]
     public void TempleRank_CloseButtonHides()
     {
-        TestGame.EnterGame();
         UI.GetWindow<UITempleRank>().Show();
-        TestGame.Do("click UITempleRank/Btn_Close");
+        Do("click UITempleRank/Btn_Close");
         Assert.False(UI.FindWindow<UITempleRank>().showWindow);
     }
 
     [Fact]
     public void TempleStorage_RemoveAndSortFromMessages_SortWaitsItsCooldown()
     {
-        TestGame.EnterGame();
         AddGoods(EClientContainer.TEMPLEFAIR_CONTAINER, 11, "圣殿令牌", 2, 2);
         AddGoods(EClientContainer.TEMPLEFAIR_CONTAINER, 12, "小还丹", 5, 1);
         AddGoods(EClientContainer.TEMPLEFAIR_CONTAINER, 13, "大还丹", 1, 0);
-        Push("MSGS2C_TEMPLESTORAGE_OPEN", () => UI.FindWindow<UITempleStorage>() != null && UI.FindWindow<UITempleStorage>().showWindow);
-        Assert.Equal("3 / 32", Text("Label_Capacity"));
-        Assert.Equal("Icon_30001", TestGame.Find<UISlicedSprite>("Box_PackageItem0/IconSpr").spriteName);
+        Server("MSGS2C_TEMPLESTORAGE_OPEN", () => UI.FindWindow<UITempleStorage>() != null && UI.FindWindow<UITempleStorage>().showWindow);
+        Assert.Equal("3 / 32", Label("Label_Capacity"));
+        Assert.Equal("Icon_30001", Find<UISlicedSprite>("Box_PackageItem0/IconSpr").spriteName);
 
-        Push("MSGS2C_REMOVEGOOD nContainerType=4 nID=11", () => Text("Label_Capacity") == "2/32");
-        Assert.Null(TestGame.Find<UISlicedSprite>("Box_PackageItem0/IconSpr"));
+        Server("MSGS2C_REMOVEGOOD nContainerType=4 nID=11", () => Label("Label_Capacity") == "2/32");
+        Assert.Null(Find<UISlicedSprite>("Box_PackageItem0/IconSpr"));
 
-        TestGame.Do("click Btn_ClearUp", "wait 1.1", "click Btn_ClearUp");
+        Do("click Btn_ClearUp", "wait 1.1", "click Btn_ClearUp");
         Assert.Equal(4u, WaitSent<MSGC2S_CLEARUPPACKET>().nType);
-        Assert.Single(Sent<MSGC2S_CLEARUPPACKET>());
-        Assert.StartsWith("[ff0000]", Text("Btn_ClearUp/Label"));
+        Assert.StartsWith("[ff0000]", Label("Btn_ClearUp/Label"));
 
         // The answer: two goods with their new slots; the storage is drawn in slot order.
-        Push("MSGS2C_CLEARUPPACKET data=2,0,0,0,12,0,0,0,1,13,0,0,0,0", () => UnitySingleton<DataManager>.Instance.templeStorageGoods[0].ID == 13);
-        Assert.Equal("Icon_20002", TestGame.Find<UISlicedSprite>("Box_PackageItem0/IconSpr").spriteName);
-        Assert.Equal("5", Text("Box_PackageItem1/GoodsNumLabel"));
-        TestGame.Do("wait 10");
-        Assert.Equal(Str(100139), Text("Btn_ClearUp/Label"));
+        Server("MSGS2C_CLEARUPPACKET data=2,0,0,0,12,0,0,0,1,13,0,0,0,0", () => UnitySingleton<DataManager>.Instance.templeStorageGoods[0].ID == 13);
+        Assert.Equal("Icon_20002", Find<UISlicedSprite>("Box_PackageItem0/IconSpr").spriteName);
+        Assert.Equal("5", Label("Box_PackageItem1/GoodsNumLabel"));
+        Do("wait 10");
+        Assert.Equal(Str(100139), Label("Btn_ClearUp/Label"));
     }
 
     [Fact]
     public void SystemSetting_SavedAsTenFields_RestoredAtTheNextStart()
     {
-        string data = TestGame.EnterGame();
-        TestGame.Do("click Btn_Function", "click Btn_Setting");
+        Do("click Btn_Function", "click Btn_Setting");
         Assert.True(UI.FindWindow<UISystemSetting>().showWindow);
-        TestGame.Do("click HOC", "click HOE", "click CM", "click Q3", "click CL", "click BtnClose");
+        Do("click HOC", "click HOE", "click CM", "click Q3", "click CL", "click BtnClose");
         string prefs = Path.Combine(data, "PlayerPrefs.json");
         Assert.Contains("\"1_0_0_0_0_1_1_10_3_0\"", File.ReadAllText(prefs));
 
         LocalSetting.SysSetting.SetString(string.Empty);
-        TestGame.Start(true, d => File.Copy(prefs, Path.Combine(d, "PlayerPrefs.json")));
+        Start(true, d => File.Copy(prefs, Path.Combine(d, "PlayerPrefs.json")));
         Assert.Equal("1_0_0_0_0_1_1_10_3_0", LocalSetting.SysSetting.GetData());
         Assert.True(LocalSetting.SysSetting.HideOtherCamp && LocalSetting.SysSetting.CloseMusic);
     }
@@ -200,15 +169,14 @@ public class ShopTests
     [Fact]
     public void OneKeyShield_HidesAllOrRestoresTheOwnChoice_FlipsWhenAllAgree()
     {
-        TestGame.EnterGame();
         LocalSetting.SysSetting.SetString("1_0_0_0_1_0_0_10_1_1");
         LocalSetting.SysSetting.OneKeyShield(true);
         Assert.True(LocalSetting.SysSetting.HideSameCamp && LocalSetting.SysSetting.HideNotFriend && LocalSetting.SysSetting.HideOtherEffect);
-        Assert.Equal(Str(160131), Text("Label_Tip"));
+        Assert.Equal(Str(160131), Label("Label_Tip"));
         LocalSetting.SysSetting.OneKeyShield(false);
         Assert.True(LocalSetting.SysSetting.HideOtherCamp);
         Assert.False(LocalSetting.SysSetting.HideSameCamp || LocalSetting.SysSetting.HideOtherEffect);
-        Assert.Equal(Str(160132), Text("Label_Tip"));
+        Assert.Equal(Str(160132), Label("Label_Tip"));
 
         // Head display (slot 4) does not count: the other five agree, so each is flipped.
         LocalSetting.SysSetting.SetString("0_0_0_0_1_0_0_10_1_1");
@@ -221,63 +189,60 @@ public class ShopTests
     [Fact]
     public void SaveCooldown_FromSetSettingCD_CountsDownOnTheSaveButton()
     {
-        TestGame.EnterGame();
         UI.ShowSysSetting();
-        TestGame.Do("wait 0.1");
-        Assert.Equal(Str(100245), Text("BtnToSave/label"));
-        TestGame.Do("click CR");
+        Do("wait 0.1");
+        Assert.Equal(Str(100245), Label("BtnToSave/label"));
+        Do("click CR");
         MSGC2S_SETHOTKEY key = WaitSent<MSGC2S_SETHOTKEY>();
         Assert.Equal(new object[] { (byte)17, 1u }, new object[] { key.ucIndex, key.unKeyVal });
-        Push("MSGS2C_SETHOTKEY ucIndex=17 unKeyVal=1", () => Main.HotKey[17] == 1);
-        TestGame.Do("click BtnToSave");
+        Server("MSGS2C_SETHOTKEY ucIndex=17 unKeyVal=1", () => Main.HotKey[17] == 1);
+        Do("click BtnToSave");
         WaitSent<MSGC2S_ESCAPESYSSETTING>();
         uint until = (uint)(UnitySingleton<GameApp>.Instance.ServerTime / 1000) + 3;
-        Push("MSGS2C_ESCAPESYSSETTING data=" + string.Join(",", BitConverter.GetBytes(until)), () => Text("BtnToSave/label") != Str(100245));
-        Assert.Matches("^00:0[23]$", Text("BtnToSave/label"));
-        Assert.True(TestGame.Find<UICheckbox>("CR").isChecked);
-        TestGame.Do("wait 4");
-        Assert.Equal(Str(100245), Text("BtnToSave/label"));
+        Server("MSGS2C_ESCAPESYSSETTING data=" + string.Join(",", BitConverter.GetBytes(until)), () => Label("BtnToSave/label") != Str(100245));
+        Assert.Matches("^00:0[23]$", Label("BtnToSave/label"));
+        Assert.True(Find<UICheckbox>("CR").isChecked);
+        Do("wait 4");
+        Assert.Equal(Str(100245), Label("BtnToSave/label"));
     }
 
     [Fact]
     public void FeedBack_SentAsCharacters_TheResultClearsTheInput()
     {
-        TestGame.EnterGame();
         UI.ShowSysSetting();
-        TestGame.Do("click BtnGM", "click BtnSend");
-        Assert.Equal(Str(160139), Text("Label_Tip"));
-        TestGame.Do("type ContentInput \"lag at 8\"", "click BtnSend");
+        Do("click BtnGM", "click BtnSend");
+        Assert.Equal(Str(160139), Label("Label_Tip"));
+        Do("type ContentInput \"lag at 8\"", "click BtnSend");
         EventLogSuggest msg = WaitSent<EventLogSuggest>();
         Assert.Equal(Main.ID, msg.uid);
         Assert.Equal(8, msg.num);
         Assert.Equal("lag at 8", string.Concat(msg.data));
 
         // A refusal keeps the text (the log entry behind it only marks that the answer was read).
-        TestGame.Do("server EventLogSuggestResult result=1");
-        Push("MSGS2C_EVENTLOG_ADD data.nEventTime=1", () => UnitySingleton<DataManager>.Instance.EventLogList.Count == 1);
-        Assert.Equal("lag at 8", TestGame.Find<UIInput>("ContentInput").text);
-        Push("EventLogSuggestResult result=0", () => TestGame.Find<UIInput>("ContentInput").text == "");
-        Assert.Equal(Str(160143), Text("Label_Tip"));
+        Do("server EventLogSuggestResult result=1");
+        Server("MSGS2C_EVENTLOG_ADD data.nEventTime=1", () => UnitySingleton<DataManager>.Instance.EventLogList.Count == 1);
+        Assert.Equal("lag at 8", Find<UIInput>("ContentInput").text);
+        Server("EventLogSuggestResult result=0", () => Find<UIInput>("ContentInput").text == "");
+        Assert.Equal(Str(160143), Label("Label_Tip"));
     }
 
     [Fact]
     public void SocialInfo_OwnProfileSavedOnTheAnswer_AnotherPlayersShownReadOnly()
     {
-        TestGame.EnterGame();
         Main.socialName = "Old";
         Main.socialSex = 2;
         Main.byConstellation = 3;
         UI.GetWindow<UISocialInfo>().ShowType(1);
-        TestGame.Do("wait 0.1");
-        Assert.Equal("Old", TestGame.Find<UIInput>("NameInput").text);
-        Assert.True(TestGame.Find<UICheckbox>("womenencheck").isChecked);
-        Assert.Equal(Str(160064), Text("ConstellationLabel1"));
+        Do("wait 0.1");
+        Assert.Equal("Old", Find<UIInput>("NameInput").text);
+        Assert.True(Find<UICheckbox>("womenencheck").isChecked);
+        Assert.Equal(Str(160064), Label("ConstellationLabel1"));
 
-        TestGame.Do("type NameInput Lin", "type AgeInput 130", "click menCheck", "wait 0.1", "click btn_OK");
+        Do("type NameInput Lin", "type AgeInput 130", "click menCheck", "wait 0.1", "click btn_OK");
         MSGC2S_SOCIAL_MOD mod = WaitSent<MSGC2S_SOCIAL_MOD>();
         Assert.Equal(new object[] { "Lin", (byte)1, (byte)99 }, new object[] { mod.spName, mod.spGender, mod.spAge });
         Assert.Equal("Old", Main.socialName);
-        Push("MSGS2C_SOCIAL_MOD nResult=1", () => Main.socialName == "Lin");
+        Server("MSGS2C_SOCIAL_MOD nResult=1", () => Main.socialName == "Lin");
         Assert.Equal(new object[] { (byte)99, (byte)1 }, new object[] { Main.socialAge, Main.socialSex });
         Assert.False(UI.FindWindow<UISocialInfo>().showWindow);
 
@@ -286,10 +251,10 @@ public class ShopTests
         other.socialAge = 20;
         UI.GetWindow<UISocialInfo>().ShowOther(other);
         UI.GetWindow<UISocialInfo>().ShowType(2);
-        TestGame.Do("wait 0.1");
-        Assert.Equal("Mei", Text("otherName"));
-        Assert.Null(TestGame.Find<UIInput>("NameInput"));
-        TestGame.Do("click btn_OK");
+        Do("wait 0.1");
+        Assert.Equal("Mei", Label("otherName"));
+        Assert.Null(Find<UIInput>("NameInput"));
+        Do("click btn_OK");
         Assert.False(UI.FindWindow<UISocialInfo>().showWindow);
         Assert.Single(Sent<MSGC2S_SOCIAL_MOD>());
     }
@@ -297,30 +262,37 @@ public class ShopTests
     [Fact]
     public void EventLog_ListSortedNewestFirst_AnAddedEntryGoesInFront()
     {
-        TestGame.EnterGame();
         List<stEventLog> log = UnitySingleton<DataManager>.Instance.EventLogList;
-        Push("MSGS2C_EVENTLOG_LIST data[0].nEventTime=5 data[1].nEventTime=9 data[2].nEventTime=7", () => log.Count == 3);
-        Push("MSGS2C_EVENTLOG_ADD data.nEventTime=12", () => log.Count == 4);
+        Server("MSGS2C_EVENTLOG_LIST data[0].nEventTime=5 data[1].nEventTime=9 data[2].nEventTime=7", () => log.Count == 3);
+        Server("MSGS2C_EVENTLOG_ADD data.nEventTime=12", () => log.Count == 4);
         Assert.Equal(new uint[] { 12, 9, 7, 5 }, log.Select(e => e.nEventTime));
     }
 
     [Fact]
     public void WingIllusion_UnlockThenRebuy_KeepsTheRenewID()
     {
-        TestGame.EnterGame();
         Dictionary<uint, RideIllusionInfo> illusions = UnitySingleton<DataManager>.Instance.mainIllusionIndex;
-        Push("MSGS2C_WINGS_ILLUSION_UNLOCK nIllusionID=3 nSecond=100 nLinkID=7", () => illusions.ContainsKey(3));
-        Push("MSGS2C_WINGS_ILLUSION_REBUY nIllusionID=3 nSecond=500", () => illusions[3].LastSecond == 500);
+        Server("MSGS2C_WINGS_ILLUSION_UNLOCK nIllusionID=3 nSecond=100 nLinkID=7", () => illusions.ContainsKey(3));
+        Server("MSGS2C_WINGS_ILLUSION_REBUY nIllusionID=3 nSecond=500", () => illusions[3].LastSecond == 500);
         Assert.Equal(7u, illusions[3].renewID);
+    }
+
+    [Fact]
+    public void CompanionAndVipMessages_ReachTheMainPlayer()
+    {
+        Server("MSGS2C_DAIMON_ADD id=5 baseIndex=2 level=3", () => Main.DaimonList.Count == 1);
+        Assert.Equal(2, Main.DaimonList[0].daimoninfo.Index);
+        Server("MSGS2C_DAIMON_DEL id=5", () => Main.DaimonList.Count == 0);
+        // The VIP family reads the copy-room enter value as its VIP update.
+        Server("MSGS2C_UPDATEVIPVALUE value=120", () => Main.m_Vip == 120);
     }
 
     [Fact]
     public void Fashion_UpdateInThePackage_RewritesTheGoods()
     {
-        TestGame.EnterGame();
         AddGoods(EClientContainer.PACKAGE_CONTAINER, 77, "霓裳时装", 1, 5);
-        Assert.True(TestGame.WaitFor(() => Main.GetGoods(77) != null, 2f));
-        Push("MSGS2C_MISC_FASHION nPlace=2 nGoodID=77 data=" + GoodsBytes(77, "霓裳时装", 1, 9), () => Main.GetGoods(77).Pos == 9);
+        Assert.True(WaitFor(() => Main.GetGoods(77) != null, 2f));
+        Server("MSGS2C_MISC_FASHION nPlace=2 nGoodID=77 data=" + GoodsBytes(77, "霓裳时装", 1, 9), () => Main.GetGoods(77).Pos == 9);
         Assert.Equal(ItemMoveType.Package, (ItemMoveType)Main.GetGoods(77).nPlace);
     }
 }

@@ -1,15 +1,26 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net.Sockets;
+using System.Text;
 using UnityEngine;
+using Xunit;
 
 /// <summary>
 /// The game as the Player runs it: a fresh world and data folder, the server stand-in on the tests'
-/// own ports, and the Player's commands for the user's hands.
+/// own ports, and the Player's commands for the user's hands. An exception the engine caught and
+/// logged (as Unity does) fails the test at the next command or wait.
 /// </summary>
 static class TestGame
 {
     const int Port = 17400;
+    static readonly ExceptionWatch watch = new ExceptionWatch(Console.Out);
+
+    static TestGame()
+    {
+        Console.SetOut(watch);
+    }
 
     /// <summary>
     /// Starts GameApp; prepare may write files into the data folder first, configure may change the
@@ -22,6 +33,7 @@ static class TestGame
             PlayerMain.server.Stop();
             PlayerMain.server = null;
         }
+        watch.caught = null;
         string data = Directory.CreateTempSubdirectory("game").FullName;
         if (prepare != null)
         {
@@ -50,22 +62,14 @@ static class TestGame
     {
         string data = Start();
         Do("click Btn_SureDown");
-        Require(WaitFor(() => GameObject.Find("btn_GameLogin2") != null && GameObject.Find("LoginPanel/ServerUI") == null), "the login window");
+        Assert.True(WaitFor(() => Shown("btn_GameLogin2") && !Shown("LoginPanel/ServerUI")), "the login window");
         Do("click btn_GameLogin2", "android Android_login alice|secret");
-        Require(WaitFor(() => GameObject.Find("Server000") != null), "the server list");
+        Assert.True(WaitFor(() => Shown("Server000")), "the server list");
         Do("click Server000");
-        Require(WaitFor(() => GameObject.Find("CreatRoleUI/Input_Name") != null), "the role creation");
+        Assert.True(WaitFor(() => Shown("CreatRoleUI/Input_Name")), "the role creation");
         Do("type CreatRoleUI/Input_Name Alice", "click Btn_Creat");
-        Require(WaitFor(() => GameObject.Find("UITopRight") != null), "the HUD");
+        Assert.True(WaitFor(() => Shown("UITopRight")), "the HUD");
         return data;
-    }
-
-    static void Require(bool done, string what)
-    {
-        if (!done)
-        {
-            throw new InvalidOperationException("EnterGame did not reach " + what);
-        }
     }
 
     /// <summary>Plays Player command lines, one frame after each.</summary>
@@ -75,26 +79,101 @@ static class TestGame
         {
             PlayerMain.Run(line);
             PlayerMain.Frames(1);
+            Assert.True(watch.caught == null, line + ": " + watch.caught);
         }
+    }
+
+    /// <summary>The game server stand-in sends a message (the Player's `server` line); with until,
+    /// frames run until its effect shows.</summary>
+    public static void Server(string message, Func<bool> until = null)
+    {
+        Do("server " + message);
+        Assert.True(until == null || WaitFor(until, 2f), "not handled: " + message);
     }
 
     /// <summary>Runs frames until done holds; false when the simulated seconds run out.</summary>
     public static bool WaitFor(Func<bool> done, float seconds = 10f)
     {
-        for (int i = 0; i < seconds / Time.fixedDeltaTime; i++)
+        for (int i = 0; i < seconds / Time.fixedDeltaTime && !done(); i++)
         {
-            if (done())
-            {
-                return true;
-            }
             PlayerMain.Frames(1);
         }
+        Assert.True(watch.caught == null, watch.caught);
         return done();
+    }
+
+    /// <summary>The messages like T (its family and msgtype) the game sent to the game server, oldest first.</summary>
+    public static List<T> Sent<T>() where T : new()
+    {
+        CmdInfo like = MySerializer.Parse(MySerializer.Serialize(new T()));
+        return PlayerMain.server.GameReceived()
+            .Where(c => c.Cmd == like.Cmd && c.Param == like.Param && MsgType(c.body) == MsgType(like.body))
+            .Select(c => MySerializer.Deserialize<T>(c.body)).ToList();
+    }
+
+    // msgtype is field 1 of every message: tag byte 8, then its value; 0 is left out.
+    static int MsgType(byte[] body)
+    {
+        return body.Length > 1 && body[0] == 8 ? body[1] : 0;
+    }
+
+    /// <summary>Waits until the game has sent count messages like T; returns the last.</summary>
+    public static T WaitSent<T>(int count = 1) where T : new()
+    {
+        Assert.True(WaitFor(() => Sent<T>().Count >= count, 2f), typeof(T).Name + " not sent");
+        Assert.Equal(count, Sent<T>().Count);
+        return Sent<T>().Last();
     }
 
     public static T Find<T>(string path) where T : Component
     {
         GameObject go = GameObject.Find(path);
         return go == null ? null : go.GetComponent<T>();
+    }
+
+    public static string Label(string path)
+    {
+        return Find<UILabel>(path).text;
+    }
+
+    public static bool Shown(string path)
+    {
+        return GameObject.Find(path) != null;
+    }
+
+    public static string Str(int id, params string[] args)
+    {
+        return UnitySingleton<DataManager>.Instance.GetString(id, args);
+    }
+
+    /// <summary>Passes the console through and keeps the first exception line the engine logs.</summary>
+    sealed class ExceptionWatch : TextWriter
+    {
+        readonly TextWriter inner;
+        public string caught;
+
+        public ExceptionWatch(TextWriter inner)
+        {
+            this.inner = inner;
+        }
+
+        public override Encoding Encoding
+        {
+            get { return inner.Encoding; }
+        }
+
+        public override void Write(char value)
+        {
+            inner.Write(value);
+        }
+
+        public override void WriteLine(string value)
+        {
+            if (caught == null && value != null && value.StartsWith("Exception: "))
+            {
+                caught = value;
+            }
+            inner.WriteLine(value);
+        }
     }
 }

@@ -36,15 +36,7 @@ public class AssetsXml
     /// </summary>
     public void SetForUpdate(AssetsData data)
     {
-        AssetsData old = GetData(data.Name, data.Type);
-        if (old == null)
-        {
-            AssetsList.Add(data);
-        }
-        else
-        {
-            old.Clone(data);
-            old.Pos = data.Pos;
-        }
+        AssetsList.RemoveAll(d => d.Name == data.Name && d.Type == data.Type);
+        AssetsList.Add(data);
     }
 }

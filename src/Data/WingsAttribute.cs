@@ -3,6 +3,5 @@
 /// </summary>
 public enum WingsAttribute
 {
-    WingsFirst = 1,
-    WingsSecond,
+    WingsSecond = 2,
 }

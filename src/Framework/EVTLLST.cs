@@ -10,7 +10,6 @@ public enum EVTLLST
     EVTLLST_ARENA,          // 竞技场
     EVTLLST_GODSCEMETERY,   // 神之墓地
     EVTLLST_TRADEWAR,       // 商战
-    EVTLLST_CAMPWAR,        // 阵营战
-    EVTLLST_ONLINE,         // 在线时长
+    EVTLLST_ONLINE = 7,     // 在线时长
     EVTLLST_PUBLICARENA,    // 决斗神殿
 }

@@ -16,9 +16,4 @@ public class MySingleton<T> where T : class, new()
             return instance;
         }
     }
-
-    public static T GetInstance()
-    {
-        return Instance;
-    }
 }

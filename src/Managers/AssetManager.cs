@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
@@ -60,9 +59,9 @@ public class AssetManager : UnitySingleton<AssetManager>, IManager
         AssetBundle bundle;
         if (bundles.TryGetValue(Key(name, type), out bundle))
         {
-            return bundle.Load(name, GetSystemType(type));
+            return bundle.Load(name, typeof(Texture));
         }
-        return Resources.Load(name, GetSystemType(type));
+        return Resources.Load(name, typeof(Texture));
     }
 
     public void Unload(string name, AssetType type)
@@ -79,16 +78,5 @@ public class AssetManager : UnitySingleton<AssetManager>, IManager
     private static string Key(string name, AssetType type)
     {
         return type + "/" + name;
-    }
-
-    private static Type GetSystemType(AssetType type)
-    {
-        switch (type)
-        {
-            case AssetType.Texture:
-                return typeof(Texture);
-            default:
-                return typeof(UnityEngine.Object);
-        }
     }
 }

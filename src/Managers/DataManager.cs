@@ -46,7 +46,6 @@ public class DataManager : UnitySingleton<DataManager>, IManager
     public Dictionary<int, GodsReward> godsInfo = new Dictionary<int, GodsReward>();   // floor -> reward
     public TradeWarGoodsConfige tradeWarGoods;
     public ActiveConfige ActivitiesInfo;
-    public RoomConfige roomConfige;     // 副本
 
     private Dictionary<int, string[]> strings = new Dictionary<int, string[]>();
     private Dictionary<string, MonsterRole> monsters = new Dictionary<string, MonsterRole>();
@@ -73,7 +72,6 @@ public class DataManager : UnitySingleton<DataManager>, IManager
         tradeWarGoods = MyXML.LoadXml<TradeWarGoodsConfige>(Load("TradeWarGoods"));
         ActivitiesInfo = MyXML.LoadXml<ActiveConfige>(Load("Activities"));
         titles = MyXML.LoadXml<TitleConfige>(Load("Title")).TitleList;
-        roomConfige = MyXML.LoadXml<RoomConfige>(Load("Room"));
         AreanDayReward = LoadList<AreanRewardInfo>("AreanDayReward");
         militaryRanks = LoadList<MilitaryRankInfo>("MilitaryRank");
         skills = LoadList<SkillOne>("Skill");

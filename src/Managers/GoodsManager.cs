@@ -6,18 +6,12 @@ using UnityEngine;
 /// </summary>
 public class GoodsManager : UnitySingleton<GoodsManager>, IManager
 {
-    private Dictionary<int, GoodsData> goodsByIndex;
-    private Dictionary<string, GoodsData> goodsByName;
+    private Dictionary<int, GoodsData> goodsByIndex = new Dictionary<int, GoodsData>();
+    private Dictionary<string, GoodsData> goodsByName = new Dictionary<string, GoodsData>();
 
-    private void LoadTable()
+    void Awake()
     {
-        goodsByIndex = new Dictionary<int, GoodsData>();
-        goodsByName = new Dictionary<string, GoodsData>();
         GoodsConfige conf = MyXML.LoadXml<GoodsConfige>(Resources.Load("GoodsList") as TextAsset);
-        if (conf == null)
-        {
-            return;
-        }
         foreach (GoodsData data in conf.GoodsList)
         {
             goodsByIndex[data.GoodIndex] = data;
@@ -30,10 +24,6 @@ public class GoodsManager : UnitySingleton<GoodsManager>, IManager
     /// </summary>
     public GoodsData GetGoods(int index)
     {
-        if (goodsByIndex == null)
-        {
-            LoadTable();
-        }
         GoodsData data;
         return goodsByIndex.TryGetValue(index, out data) ? data : null;
     }
@@ -43,10 +33,6 @@ public class GoodsManager : UnitySingleton<GoodsManager>, IManager
     /// </summary>
     public GoodsData GetGoods(string orgName)
     {
-        if (goodsByName == null)
-        {
-            LoadTable();
-        }
         GoodsData data;
         return goodsByName.TryGetValue(orgName, out data) ? data : null;
     }

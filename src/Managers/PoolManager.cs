@@ -28,15 +28,7 @@ public class PoolManager : UnitySingleton<PoolManager>, IManager
 
     public void BackPool(string poolName, GameObject obj)
     {
-        Pool pool;
-        if (pools.TryGetValue(poolName, out pool))
-        {
-            pool.BackObject(obj);
-        }
-        else
-        {
-            Destroy(obj);
-        }
+        pools[poolName].BackObject(obj);
     }
 
     public class Pool

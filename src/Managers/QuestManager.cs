@@ -19,8 +19,7 @@ public class QuestManager : UnitySingleton<QuestManager>, IManager
     {
         if (questTable == null)
         {
-            QuestConfige conf = MyXML.LoadXml<QuestConfige>(Resources.Load("QuestList") as TextAsset);
-            questTable = conf != null ? conf.QuestList : new List<QuestInfo>();
+            questTable = MyXML.LoadXml<QuestConfige>(Resources.Load("QuestList") as TextAsset).QuestList;
         }
         return questTable;
     }

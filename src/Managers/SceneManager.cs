@@ -18,7 +18,7 @@ public class SceneManager : UnitySingleton<SceneManager>, IManager
 
     void Awake()
     {
-        mapConfig = MyXML.LoadXml<MapConfig>(Resources.Load("MapInfo") as TextAsset) ?? new MapConfig();
+        mapConfig = MyXML.LoadXml<MapConfig>(Resources.Load("MapInfo") as TextAsset);
     }
 
     public MapInfo GetMapInfoByID(int id)

@@ -13,10 +13,6 @@ public static class MySerializer
     public static byte[] Serialize(object msg)
     {
         CmdAttribute cmd = (CmdAttribute)Attribute.GetCustomAttribute(msg.GetType(), typeof(CmdAttribute));
-        if (cmd == null)
-        {
-            throw new ArgumentException("No [Cmd] on message " + msg.GetType().Name);
-        }
         using (MemoryStream stream = new MemoryStream())
         {
             WriteUShort(stream, (int)cmd.Cmd);

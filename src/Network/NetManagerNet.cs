@@ -40,24 +40,6 @@ public partial class NetManager : UnitySingleton<NetManager>, IManager
         bSendState = true;
     }
 
-    /// <summary>
-    /// Connects to the login server of the game config. When it cannot be reached no answer will
-    /// come, so the request flag is cleared.
-    /// </summary>
-    public bool ConnectLoginServer()
-    {
-        Gameconfigure config = UnitySingleton<GameApp>.Instance.Gameconfigure;
-        bool ok = loginNet.Connect(config.LoginServer.Ip, config.LoginServer.Port);
-        if (!ok)
-            bSendState = false;
-        return ok;
-    }
-
-    public bool ConnectGameServer(string ip, int port)
-    {
-        return gameNet.Connect(ip, port);
-    }
-
     public void Quit()
     {
         gameNet.Quit();
@@ -97,8 +79,9 @@ public partial class NetManager : UnitySingleton<NetManager>, IManager
         GameApp app = UnitySingleton<GameApp>.Instance;
         UnitySingleton<UIManager>.Instance.ShowServerWait();
         loginResult = null;
-        if (!ConnectLoginServer())
+        if (!loginNet.Connect(app.Gameconfigure.LoginServer.Ip, app.Gameconfigure.LoginServer.Port))
         {
+            bSendState = false;
             LoginRefused(app, 110400);
             yield break;
         }
@@ -194,7 +177,7 @@ public partial class NetManager : UnitySingleton<NetManager>, IManager
     /// </summary>
     public void LoginGameServer(ZoneInfo zone)
     {
-        if (!ConnectGameServer(zone.ip, zone.port))
+        if (!gameNet.Connect(zone.ip, zone.port))
         {
             UnitySingleton<UIManager>.Instance.CreateTip(true, 110404);
             return;
@@ -225,7 +208,6 @@ public partial class NetManager : UnitySingleton<NetManager>, IManager
         switch ((LoginCmdParam)cmd.Param)
         {
             case LoginCmdParam.LoginUserResultCmd:
-                bSendState = false;
                 loginResult = MySerializer.Deserialize<LoginUserResultCmd>(cmd.body);
                 break;
             case LoginCmdParam.LoginQueueUserCmd:
@@ -247,7 +229,7 @@ public partial class NetManager : UnitySingleton<NetManager>, IManager
                 OnEnterGame(login, MySerializer.Deserialize<EnterGameSelectUserCmd>(cmd.body));
                 break;
             default:
-                Helper.Log.Invoke("未处理消息, msg.Param:" + cmd.Param);
+                LogMsg(cmd);
                 break;
         }
     }

@@ -1,8 +1,7 @@
 /// <summary>
-/// Where UIManager.ShowTip shows its text; callers pass TIP_TYPE_MIDDLE or the literal 0.
+/// Where UIManager.ShowTip shows its text; callers pass TIP_TYPE_MIDDLE or the literal 0 (the top).
 /// </summary>
 public enum TipFrameTpye
 {
-    TIP_TYPE_TOP = 0,
-    TIP_TYPE_MIDDLE,
+    TIP_TYPE_MIDDLE = 1,
 }

@@ -65,7 +65,7 @@ public class UIActive : UIWindow
 
     void SetGridTarget()
     {
-        ClearGrid(targetGrid);
+        GridItems.Clear(targetGrid);
         listTarget.Clear();
         // the first category with a goal to claim, else the first
         int showType = 1;
@@ -79,7 +79,8 @@ public class UIActive : UIWindow
         }
         for (int n = 1; n <= Vitalitys().Count; n++)
         {
-            GameObject obj = AddItem(objTarget, targetGrid, "Item_Target" + n.ToString());
+            GameObject obj = GridItems.Add(objTarget, targetGrid, "Item_Target" + n.ToString());
+            obj.SetActive(true);
             obj.GetComponent<UICheckbox>().radioButtonRoot = targetGrid.transform;
             obj.GetComponent<UICheckbox>().isChecked = (n == showType);
             Item_Target it = obj.GetComponent<Item_Target>();
@@ -98,13 +99,14 @@ public class UIActive : UIWindow
     public void SetGridActive(int type)
     {
         InitCompent();
-        ClearGrid(activeGrid);
+        GridItems.Clear(activeGrid);
         listActive.Clear();
         Vitality vita = Vitalitys()[type - 1];
         foreach (SetList list in vita.list)
         {
             // Item_Active renames claimable and claimed rows itself, claimed ones last.
-            GameObject obj = AddItem(objActive, activeGrid, "0Item_Active" + (vita.Type * 100).ToString() + list.Index.ToString());
+            GameObject obj = GridItems.Add(objActive, activeGrid, "0Item_Active" + (vita.Type * 100).ToString() + list.Index.ToString());
+            obj.SetActive(true);
             Item_Active ia = obj.GetComponent<Item_Active>();
             listActive[(int)list.activeIdx] = ia;
             ia.CheckQuest(vita.Type, list.Index);
@@ -214,25 +216,5 @@ public class UIActive : UIWindow
             }
         }
         return false;
-    }
-
-    GameObject AddItem(GameObject template, UIGrid grid, string name)
-    {
-        GameObject obj = (GameObject)GameObject.Instantiate(template);
-        obj.transform.parent = grid.transform;
-        obj.transform.localScale = Vector3.one;
-        obj.transform.localPosition = Vector3.zero;
-        obj.name = name;
-        obj.SetActive(true);
-        return obj;
-    }
-
-    void ClearGrid(UIGrid grid)
-    {
-        for (int i = grid.transform.childCount, j = 0; j < i; j++)
-        {
-            Object.Destroy(grid.transform.GetChild(j).gameObject);
-        }
-        grid.transform.DetachChildren();
     }
 }

@@ -33,7 +33,7 @@ public class UICreatRole : UIWindow
     public void SetOcc(byte occ)
     {
         curOcc = occ;
-        // Occupation names are consecutive string ids starting at 90003.
+        // Occupation occ's name is string id 90003 + occ, as on the arena screen.
         labOcc.text = UnitySingleton<DataManager>.Instance.GetString(90003 + curOcc);
         ChangeModel();
     }

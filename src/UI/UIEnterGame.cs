@@ -97,7 +97,7 @@ public class UIEnterGame : UIWindow
         for (int i = 0; i < listChar.Count; i++)
         {
             if (i >= listItem.Count)
-                listItem.Add(AddItem(i));
+                listItem.Add(GridItems.Add(objItem, grid, "Role" + Helper.IntToString(i, 3)));
             Transform item = listItem[i].transform;
             item.gameObject.SetActive(true);
             item.FindChild("Name").GetComponent<UILabel>().text = listChar[i].name;
@@ -109,16 +109,6 @@ public class UIEnterGame : UIWindow
             listItem[i].SetActive(false);
         }
         grid.repositionNow = true;
-    }
-
-    GameObject AddItem(int index)
-    {
-        GameObject obj = (GameObject)GameObject.Instantiate(objItem);
-        obj.name = "Role" + Helper.IntToString(index, 3);
-        obj.transform.parent = grid.transform;
-        obj.transform.localPosition = Vector3.zero;
-        obj.transform.localScale = Vector3.one;
-        return obj;
     }
 
     /// <summary>

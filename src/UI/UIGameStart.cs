@@ -55,7 +55,7 @@ public class UIGameStart : UIWindow
         obj.transform.localPosition = Vector3.zero;
         obj.transform.localScale = Vector3.one;
         assetUpdate = obj.GetComponent<AssetUpdate>();
-        assetUpdate.Init(new Language());
+        assetUpdate.Init(lan);
         assetUpdate.OnServerVersion();
         StartCoroutine(CheckAsstes());
     }

@@ -5,7 +5,8 @@ using UnityEngine;
 
 /// <summary>
 /// 选服界面: the server list of the last login, one entry per server cloned from the Grid/Item
-/// template. Clicking an entry chooses that server and connects to it.
+/// template and named Server000, Server001, ... in list order. Clicking an entry chooses that
+/// server and connects to it.
 /// </summary>
 public class UILoginServer : UIWindow
 {
@@ -31,7 +32,7 @@ public class UILoginServer : UIWindow
         for (int i = 0; i < zones.Length; i++)
         {
             if (i >= listItem.Count)
-                listItem.Add(AddItem(i));
+                listItem.Add(GridItems.Add(objItem, grid, "Server" + Helper.IntToString(i, 3)));
             listItem[i].SetActive(true);
             listItem[i].transform.FindChild("Name").GetComponent<UILabel>().text = zones[i].name;
         }
@@ -40,19 +41,6 @@ public class UILoginServer : UIWindow
             listItem[i].SetActive(false);
         }
         grid.repositionNow = true;
-    }
-
-    /// <summary>
-    /// Entries are named Server000, Server001, ... so the grid keeps the list order.
-    /// </summary>
-    GameObject AddItem(int index)
-    {
-        GameObject obj = (GameObject)GameObject.Instantiate(objItem);
-        obj.name = "Server" + Helper.IntToString(index, 3);
-        obj.transform.parent = grid.transform;
-        obj.transform.localPosition = Vector3.zero;
-        obj.transform.localScale = Vector3.one;
-        return obj;
     }
 
     public override void OnUIEvent(String name, EUIEvent envent)

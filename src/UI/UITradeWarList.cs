@@ -43,19 +43,10 @@ public class UITradeWarList : UIWindow
     public void UpdateTradeMember()
     {
         InitCompent();
-        for (int i = grid.transform.childCount, j = 0; j < i; j++)
-        {
-            Object.Destroy(grid.transform.GetChild(j).gameObject);
-        }
-        grid.transform.DetachChildren();
-
+        GridItems.Clear(grid);
         for (int i = 0; i < UnitySingleton<DataManager>.Instance.tradeMemberList.Count; i++)
         {
-            GameObject obj = (GameObject)GameObject.Instantiate(objItem);
-            obj.transform.parent = grid.transform;
-            obj.transform.localScale = Vector3.one;
-            obj.transform.localPosition = Vector3.zero;
-            obj.name = "Member_" + i.ToString();
+            GameObject obj = GridItems.Add(objItem, grid, "Member_" + i.ToString());
             obj.transform.FindChild("NameLabel").GetComponent<UILabel>().text = UnitySingleton<DataManager>.Instance.tradeMemberList[i].name;
             obj.SetActive(true);
         }

@@ -13,7 +13,6 @@ using System.Reflection;
 using System.Threading;
 using Network;
 using Protocol;
-using UnityEngine;
 
 public class GameServer
 {
@@ -46,15 +45,8 @@ public class GameServer
     private int gamePort;
 
     /// <summary>
-    /// Listens at the ports of the game config (LoginServer.Port, GameServer.Port).
+    /// Listens at the login and game server ports (the game config's, as the Player passes them).
     /// </summary>
-    public static GameServer Start()
-    {
-        string xml = File.ReadAllText(Path.Combine(Application.streamingAssetsPath, "GameConfigure.xml"));
-        Gameconfigure config = MyXML.LoadData<Gameconfigure>(xml);
-        return Start(config.LoginServer.Port, config.GameServer.Port);
-    }
-
     public static GameServer Start(int loginPort, int gamePort)
     {
         GameServer server = new GameServer();

@@ -10,13 +10,4 @@ public class TweenPosition : UITweener
     {
         transform.localPosition = from * (1f - factor) + to * factor;
     }
-
-    public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
-    {
-        TweenPosition comp = Begin<TweenPosition>(go, duration);
-        comp.from = comp.transform.localPosition;
-        comp.to = pos;
-        comp.FinishIfInstant();
-        return comp;
-    }
 }

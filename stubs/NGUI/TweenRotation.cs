@@ -11,13 +11,4 @@ public class TweenRotation : UITweener
     {
         transform.localRotation = Quaternion.Euler(from * (1f - factor) + to * factor);
     }
-
-    public static TweenRotation Begin(GameObject go, float duration, Vector3 angles)
-    {
-        TweenRotation comp = Begin<TweenRotation>(go, duration);
-        comp.from = comp.transform.localEulerAngles;
-        comp.to = angles;
-        comp.FinishIfInstant();
-        return comp;
-    }
 }

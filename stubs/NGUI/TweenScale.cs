@@ -10,13 +10,4 @@ public class TweenScale : UITweener
     {
         transform.localScale = from * (1f - factor) + to * factor;
     }
-
-    public static TweenScale Begin(GameObject go, float duration, Vector3 scale)
-    {
-        TweenScale comp = Begin<TweenScale>(go, duration);
-        comp.from = comp.transform.localScale;
-        comp.to = scale;
-        comp.FinishIfInstant();
-        return comp;
-    }
 }

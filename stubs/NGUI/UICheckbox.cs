@@ -1,18 +1,14 @@
 // Stand-in for NGUI 2.x UICheckbox: a check state with radio groups (radioButtonRoot). A change is
-// sent to onStateChange and eventReceiver.SendMessage(functionName, isChecked); a click toggles it,
-// and a radio box only turns on. NeedSetTrue is the project's own addition (see below).
+// sent to eventReceiver.SendMessage(functionName, isChecked); a click toggles it, and a radio box
+// only turns on. NeedSetTrue is the project's own addition (see below).
 using UnityEngine;
 
 public class UICheckbox : MonoBehaviour
 {
-    public delegate void OnStateChange(bool state);
-
     public bool startsChecked = true;
     public Transform radioButtonRoot;
-    public bool optionCanBeNone = false;
     public GameObject eventReceiver;
     public string functionName = "OnActivate";
-    [System.NonSerialized] public OnStateChange onStateChange;
 
     /// <summary>
     /// Project addition: turns this box on at its next update, once every box of its radio group has
@@ -29,7 +25,7 @@ public class UICheckbox : MonoBehaviour
         get { return mChecked; }
         set
         {
-            if (radioButtonRoot == null || value || optionCanBeNone || !mStarted) Set(value);
+            if (radioButtonRoot == null || value || !mStarted) Set(value);
         }
     }
 
@@ -74,7 +70,6 @@ public class UICheckbox : MonoBehaviour
             mChecked = state;
             // Kept with the state so that a copy of a started box starts as the box stands.
             startsChecked = state;
-            if (onStateChange != null) onStateChange(mChecked);
             if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
             {
                 eventReceiver.SendMessage(functionName, mChecked, SendMessageOptions.DontRequireReceiver);

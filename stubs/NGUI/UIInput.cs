@@ -1,4 +1,4 @@
-// Stand-in for NGUI 2.x UIInput: the typed text, shown on its label (the prompt, defaultText, while
+// Stand-in for NGUI 2.x UIInput: the typed text, shown on its label (the prompt, SetDefaultText, while
 // the text is empty). Typing arrives as UICamera sends it, OnInput(chars): backspace removes a
 // character, Enter submits through eventReceiver.SendMessage(functionName), other characters are added.
 using UnityEngine;
@@ -28,26 +28,15 @@ public class UIInput : MonoBehaviour
         }
     }
 
-    /// <summary>The prompt shown while the text is empty; at first, the label's own text.</summary>
-    public string defaultText
-    {
-        get
-        {
-            Init();
-            return mDefaultText;
-        }
-        set
-        {
-            Init();
-            if (label != null && label.text == mDefaultText) label.text = value;
-            mDefaultText = value;
-        }
-    }
-
-    /// <summary>Project addition: sets the prompt, as defaultText does.</summary>
+    /// <summary>
+    /// Project addition: sets the prompt shown while the text is empty (at first, the label's own
+    /// text), as NGUI's defaultText does.
+    /// </summary>
     public void SetDefaultText(string value)
     {
-        defaultText = value;
+        Init();
+        if (label != null && label.text == mDefaultText) label.text = value;
+        mDefaultText = value;
     }
 
     void Init()

@@ -1,14 +1,11 @@
 // Stand-in for NGUI 2.x UISlider: a value from 0 to 1. A change (and the first value, at Start) is
-// sent to eventReceiver.SendMessage(functionName, value) and onValueChange.
+// sent to eventReceiver.SendMessage(functionName, value).
 using UnityEngine;
 
 public class UISlider : MonoBehaviour
 {
-    public delegate void OnValueChange(float val);
-
     public GameObject eventReceiver;
     public string functionName = "OnSliderChange";
-    [System.NonSerialized] public OnValueChange onValueChange;
 
     [SerializeField] float rawValue = 1f;
 
@@ -35,7 +32,6 @@ public class UISlider : MonoBehaviour
             {
                 eventReceiver.SendMessage(functionName, val, SendMessageOptions.DontRequireReceiver);
             }
-            if (onValueChange != null) onValueChange(val);
         }
     }
 }

@@ -1,11 +1,9 @@
 // Stand-in for the Android bridge (AndroidJavaClass/AndroidJavaObject). The platform SDK is a sign-in
 // service and is not rebuilt: each call is printed as "[android] method args"; the platform's answers
 // come from the host (the Player's "android" command), as UnitySendMessage would bring them.
-using System;
-
 namespace UnityEngine
 {
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
         readonly string className;
 
@@ -16,21 +14,11 @@ namespace UnityEngine
             Debug.Log(("[android] " + methodName + " " + string.Join(" ", args)).TrimEnd());
         }
 
-        public T Call<T>(string methodName, params object[] args)
-        {
-            Call(methodName, args);
-            return default(T);
-        }
-
-        public void CallStatic(string methodName, params object[] args) { Call(methodName, args); }
-
         public T GetStatic<T>(string fieldName)
         {
             if (typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject(className + "." + fieldName);
             return default(T);
         }
-
-        public void Dispose() { }
     }
 
     public class AndroidJavaClass : AndroidJavaObject

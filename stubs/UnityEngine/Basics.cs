@@ -12,9 +12,7 @@ namespace UnityEngine
         public static int frameCount { get; private set; }
         public static float deltaTime { get { return step; } }
         public static float fixedDeltaTime { get { return step; } }
-        public static float timeScale = 1f;
         public static float realtimeSinceStartup { get { return time; } }
-        public static float timeSinceLevelLoad { get { return time; } }
 
         internal static void Advance()
         {
@@ -40,9 +38,7 @@ namespace UnityEngine
         public static void LogException(Exception exception) { Console.WriteLine("Exception: " + exception); }
     }
 
-    public enum RuntimePlatform { WindowsEditor, OSXEditor, Android, IPhonePlayer }
-
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
     public static class Application
     {
@@ -51,27 +47,15 @@ namespace UnityEngine
         public static string persistentDataPath { get { return persistentDataPathValue; } }
         public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
         public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
-        public static string temporaryCachePath { get { return Path.GetTempPath(); } }
-        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-        public static bool isEditor { get { return false; } }
-        public static bool isPlaying { get { return true; } }
         public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-        public static int targetFrameRate = -1;
-        public static bool runInBackground;
-        public static string loadedLevelName { get; private set; } = "";
         public static int loadedLevel { get; private set; }
 
         public static void LoadLevel(string name)
         {
-            loadedLevelName = name;
             loadedLevel++;
             Debug.Log("[engine] LoadLevel " + name);
             World.LoadLevel();
         }
-
-        public static void Quit() { Debug.Log("[engine] Application.Quit"); }
-
-        public static void OpenURL(string url) { Debug.Log("[engine] OpenURL " + url); }
     }
 
     public static class QualitySettings
@@ -79,8 +63,6 @@ namespace UnityEngine
         public static int currentLevel { get; private set; }
 
         public static void SetQualityLevel(int index) { currentLevel = index; }
-
-        public static void SetQualityLevel(int index, bool applyExpensiveChanges) { currentLevel = index; }
     }
 
     public static class Random
@@ -88,12 +70,6 @@ namespace UnityEngine
         static System.Random source = new System.Random();
 
         public static int Range(int min, int max) { return max <= min ? min : source.Next(min, max); }
-
-        public static float Range(float min, float max) { return min + (float)source.NextDouble() * (max - min); }
-
-        public static float value { get { return (float)source.NextDouble(); } }
-
-        public static int seed { set { source = new System.Random(value); } }
     }
 
     public class YieldInstruction { }
@@ -104,10 +80,6 @@ namespace UnityEngine
 
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
-
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class SerializeField : Attribute { }
@@ -122,11 +94,5 @@ namespace UnityEngine
     public sealed class AddComponentMenu : Attribute
     {
         public AddComponentMenu(string menuName) { }
-    }
-
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-    public sealed class RequireComponent : Attribute
-    {
-        public RequireComponent(Type type) { }
     }
 }

@@ -1,4 +1,5 @@
-// Stand-in for Unity's colliders: a node with one can be tapped (NGUI's UICamera hits colliders).
+// Stand-in for Unity's colliders: only their on/off switch. NGUI's UICamera taps the nodes that have
+// an enabled one; the Player's taps do not check for it.
 namespace UnityEngine
 {
     public class Collider : Component
@@ -6,9 +7,5 @@ namespace UnityEngine
         public bool enabled = true;
     }
 
-    public class BoxCollider : Collider
-    {
-        public Vector3 size = Vector3.one;
-        public Vector3 center = Vector3.zero;
-    }
+    public class BoxCollider : Collider { }
 }

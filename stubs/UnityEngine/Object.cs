@@ -19,8 +19,6 @@ namespace UnityEngine
             set { objectName = value; }
         }
 
-        public int GetInstanceID() { return id; }
-
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
         public override bool Equals(object other) { return other is Object o ? this == o : other == null && destroyed; }
@@ -37,17 +35,7 @@ namespace UnityEngine
 
         public static bool operator !=(Object a, Object b) { return !(a == b); }
 
-        public static implicit operator bool(Object o) { return o != null; }
-
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            Object clone = Instantiate(original);
-            Transform t = clone is GameObject g ? g.transform : (clone as Component)?.transform;
-            if (t != null) { t.localPosition = position; t.localRotation = rotation; }
-            return clone;
-        }
 
         public static Object Instantiate(Object original)
         {
@@ -60,11 +48,7 @@ namespace UnityEngine
             return copy;
         }
 
-        public static void Destroy(Object obj) { World.Destroy(obj, 0f); }
-
-        public static void Destroy(Object obj, float t) { World.Destroy(obj, t); }
-
-        public static void DestroyImmediate(Object obj) { World.DestroyNow(obj); }
+        public static void Destroy(Object obj) { World.Destroy(obj); }
 
         public static void DontDestroyOnLoad(Object target)
         {
@@ -114,8 +98,6 @@ namespace UnityEngine
         {
             var go = new GameObject(src.name, true);
             go.activeSelfValue = src.activeSelfValue;
-            go.tag = src.tag;
-            go.layer = src.layer;
             map[src] = go;
             map[src.transform] = go.transform;
             foreach (Component c in src.components)

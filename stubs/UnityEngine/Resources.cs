@@ -18,37 +18,13 @@ namespace UnityEngine
             this.data = data;
         }
 
-        public TextAsset() : this("", new byte[0]) { }
-
         public string text { get { return Encoding.UTF8.GetString(data); } }
 
         public byte[] bytes { get { return data; } }
     }
 
     /// <summary>Blank placeholder for missing art.</summary>
-    public class Texture : Object
-    {
-        public int width = 1;
-        public int height = 1;
-    }
-
-    public class Texture2D : Texture
-    {
-        public Texture2D() { }
-
-        public Texture2D(int width, int height)
-        {
-            this.width = width;
-            this.height = height;
-        }
-    }
-
-    public class AudioClip : Object { }
-
-    public class Material : Object
-    {
-        public Texture mainTexture;
-    }
+    public class Texture : Object { }
 
     public static class Resources
     {
@@ -58,8 +34,6 @@ namespace UnityEngine
         public static string Folder { get { return Path.Combine(Application.dataPath, "Resources"); } }
 
         public static Object Load(string path) { return Load(path, null); }
-
-        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 
         public static Object Load(string path, Type type)
         {
@@ -92,8 +66,6 @@ namespace UnityEngine
             if (asset != null) loaded[path] = asset;
             return asset;
         }
-
-        public static void UnloadUnusedAssets() { loaded.Clear(); }
     }
 
     /// <summary>A bundle whose bytes are its main asset's text.</summary>
@@ -105,27 +77,16 @@ namespace UnityEngine
 
         public Object mainAsset { get { return main; } }
 
-        public Object Load(string name) { return main; }
-
         public Object Load(string name, Type type) { return type.IsInstanceOfType(main) ? main : Resources.Load(name, type); }
-
-        public static AssetBundle CreateFromFile(string path)
-        {
-            return File.Exists(path) ? new AssetBundle(Path.GetFileNameWithoutExtension(path), File.ReadAllBytes(path)) : null;
-        }
-
-        public static AssetBundle CreateFromMemoryImmediate(byte[] data) { return new AssetBundle("", data); }
 
         public void Unload(bool unloadAllLoadedObjects) { }
     }
 
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
         public float volume = 1f;
         public bool mute;
         public bool loop;
-        public bool playOnAwake = true;
         [SerializeField] bool playing;
 
         public bool isPlaying { get { return playing; } }
@@ -133,7 +94,5 @@ namespace UnityEngine
         public void Play() { playing = true; }
 
         public void Stop() { playing = false; }
-
-        public void Pause() { playing = false; }
     }
 }

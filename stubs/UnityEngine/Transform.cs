@@ -60,29 +60,9 @@ namespace UnityEngine
 
         public Transform FindChild(string path) { return Find(path); }
 
-        public bool IsChildOf(Transform other)
-        {
-            for (Transform t = this; t != null; t = t.parentValue)
-                if (t == other) return true;
-            return false;
-        }
-
         public void DetachChildren()
         {
             foreach (Transform child in children.ToArray()) child.SetParent(null);
-        }
-
-        public int GetSiblingIndex() { return parentValue == null ? 0 : parentValue.children.IndexOf(this); }
-
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
-
-        public void SetAsLastSibling() { if (parentValue != null) SetSiblingIndex(parentValue.children.Count - 1); }
-
-        public void SetSiblingIndex(int index)
-        {
-            if (parentValue == null) return;
-            parentValue.children.Remove(this);
-            parentValue.children.Insert(System.Math.Min(index, parentValue.children.Count), this);
         }
 
         public Vector3 position
@@ -91,29 +71,11 @@ namespace UnityEngine
             set { localPosition = parentValue == null ? value : value - parentValue.position; }
         }
 
-        public Quaternion rotation
-        {
-            get { return localRotation; }
-            set { localRotation = value; }
-        }
-
         public Vector3 localEulerAngles
         {
             get { return localRotation.eulerAngles; }
             set { localRotation = Quaternion.Euler(value); }
         }
-
-        public Vector3 eulerAngles
-        {
-            get { return localEulerAngles; }
-            set { localEulerAngles = value; }
-        }
-
-        public Vector3 lossyScale { get { return localScale; } }
-
-        public void Translate(Vector3 delta) { localPosition += delta; }
-
-        public void Rotate(Vector3 euler) { localEulerAngles += euler; }
 
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
     }

@@ -31,7 +31,7 @@ namespace UnityEngine
         }
     }
 
-    public class WWW : IDisposable
+    public class WWW
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         volatile bool done;
@@ -104,11 +104,5 @@ namespace UnityEngine
         {
             get { return done && failure == null ? new AssetBundle(Path.GetFileNameWithoutExtension(new Uri(url, UriKind.RelativeOrAbsolute).IsAbsoluteUri ? new Uri(url).AbsolutePath : url), data) : null; }
         }
-
-        public Texture2D texture { get { return new Texture2D { name = url }; } }
-
-        public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
-
-        public void Dispose() { }
     }
 }

@@ -15,12 +15,6 @@ namespace UnityEngine
             for (int i = 0; i < frames; i++) World.Frame();
         }
 
-        /// <summary>Runs frames until the given simulated seconds have passed.</summary>
-        public static void Wait(float seconds)
-        {
-            Step(Math.Max(1, (int)Math.Round(seconds / Time.fixedDeltaTime)));
-        }
-
         /// <summary>Destroys every object, kept ones included, and starts time again from zero.</summary>
         public static void ClearWorld()
         {
@@ -39,7 +33,7 @@ namespace UnityEngine
     {
         static readonly List<GameObject> roots = new List<GameObject>();
         static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
-        static readonly List<(Object obj, float at)> doomed = new List<(Object, float)>();
+        static readonly List<Object> doomed = new List<Object>();
 
         public static IEnumerable<GameObject> AllSceneObjects()
         {
@@ -138,10 +132,11 @@ namespace UnityEngine
             if (m != null) Messages.Call(mb, m, null);
         }
 
-        public static void Destroy(Object obj, float delay)
+        /// <summary>Object.Destroy: the object goes at the end of the frame.</summary>
+        public static void Destroy(Object obj)
         {
             if (obj is null || obj.destroyed) return;
-            doomed.Add((obj, Time.time + delay));
+            doomed.Add(obj);
         }
 
         public static void DestroyNow(Object obj)
@@ -230,12 +225,11 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in all)
                 foreach (Coroutine co in mb.coroutines.ToArray()) Coroutines.Tick(co);
             Each(all, "LateUpdate");
-            foreach (var d in doomed.ToArray())
-                if (d.at <= Time.time + 0.0001f)
-                {
-                    doomed.Remove(d);
-                    DestroyNow(d.obj);
-                }
+            foreach (Object d in doomed.ToArray())
+            {
+                doomed.Remove(d);
+                DestroyNow(d);
+            }
         }
 
         static void RunInvokes(MonoBehaviour mb)
